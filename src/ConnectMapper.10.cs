@@ -1,0 +1,315 @@
+#pragma warning disable 1591
+
+namespace ExternalIntegration.ConnectModule.v1
+{
+
+
+	using ExternalIntegrationEntities = NextWay.ExternalIntegration.Entities.Connect;
+	using LineTypesDataContract = NextWay.Services.Marketplace.Contracts.TenderingSupport.LineTypesDataContract;
+	using Fenlalio.CommonLibrary.BusinessTransactions;
+	
+    public static partial class ConnectMapper
+    {
+		/// <summary>
+		/// Recursively maps line entities, including nested sub-lines at any depth, into create
+		/// contracts. The returned list is new on every call; an empty input yields an empty list.
+		/// </summary>
+		private static Fenlalio.CommonLibrary.SOA.CustomListDataContract<NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract> AddLines(Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> lines) {
+			Fenlalio.CommonLibrary.SOA.CustomListDataContract<NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract> e = new Fenlalio.CommonLibrary.SOA.CustomListDataContract<NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract>();
+			NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract l;
+	
+		foreach(ExternalIntegrationEntities.LineQuestionExternalIntegration o in (Fenlalio.CommonLibrary.Collections.CustomList<NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration>)lines) {
+				l = new NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract();
+		
+
+
+				// The enum is converted by name, not by numeric value: the member name from
+				// LineTypesDataContract is parsed into LineTypesEnum, so both enums must keep
+				// matching member names or Enum.Parse throws ArgumentException.
+				l.LineType = (LineTypesDataContract)System.Enum.Parse(typeof(ExternalIntegrationEntities.LineTypesEnum), System.Enum.GetName(typeof(LineTypesDataContract), o.LineType));
+		
+
+				l.Reference = o.Reference;
+		
+
+				l.RequestInternalReference = o.RequestInternalReference;
+		
+
+				l.Unit = o.Unit;
+		
+
+				l.LeadTime = o.LeadTime;
+		
+
+				l.Quantity = o.Quantity;
+		
+
+				l.CeilingPrice = o.CeilingPrice;
+		
+
+				l.MinimumBid = o.MinimumBid;
+		
+
+				l.MinimumBidPerc = o.MinimumBidPerc;
+		
+
+				l.CostPrice = o.CostPrice;
+		
+
+				l.SalesPrice = o.SalesPrice;
+		
+
+				l.ReplyInternalReference = o.ReplyInternalReference;
+		
+
+				l.LineDiscountPercentage = o.LineDiscountPercentage;
+		
+
+				l.ReplyPrice = o.ReplyPrice;
+		
+
+				l.ReplyPriceTotal = o.ReplyPriceTotal;
+		
+
+				l.VAT = o.VAT;
+		
+
+				l.TotalPriceVAT = o.TotalPriceVAT;
+		
+
+				l.Description = o.Description;
+		
+
+				l.CeilingPriceTotal = o.CeilingPriceTotal;
+		
+
+				l.CostPriceTotal = o.CostPriceTotal;
+		
+
+				l.SalesPriceTotal = o.SalesPriceTotal;
+		
+
+				l.TotalLowestPrice = o.TotalLowestPrice;
+		
+
+				l.CategoryCode = o.CategoryCode;
+		
+				// Sub-lines are mapped only when present, so leaf lines keep Lines unset instead
+				// of an empty CUD list. Nested lines always go to NewEntities, because this path
+				// builds lines for creation.
+				if(!System.Collections.Generic.CollectionExtensions.IsNullOrEmpty(o.Lines)){
+					l.Lines = new NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCUDListDataContract();
+					l.Lines.NewEntities = AddLines(o.Lines);
+				}
+				e.Add(l);
+			}
+			return e;
+		}
+		private static NextWay.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration TransformEnvelope(NextWay.Services.Marketplace.Contracts.TenderingSupport.ConnectOfferEnvelopeExternalIntegrationUpdateDataContract env) {
+			NextWay.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration e = new NextWay.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration();
+		
+
+
+			e.EnvelopeId = env.EnvelopeId;
+		
+
+			e.EnvelopeName = env.EnvelopeName;
+		
+			// Only ExistingEntities are read; attachments in any other part of the CUD list are
+			// not carried over. A null Attachments leaves the entity's own list as constructed.
+			if(env.Attachments != null && env.Attachments.ExistingEntities.Count>0){
+				foreach(NextWay.Services.Marketplace.Contracts.Tendering.DocumentSimpleExternalIntegrationConnectUpdateDataContract l in env.Attachments.ExistingEntities.Items) {
+					e.Attachments.Add(TransformDocumentSimple(l));
+				}
+			}
+			return e;
+		}
+		private static NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration TransformDocumentSimple(NextWay.Services.Marketplace.Contracts.Tendering.DocumentSimpleExternalIntegrationConnectUpdateDataContract doc) {
+			NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration e = new NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration();
+		
+
+
+			e.UniqueIdentifier = doc.UniqueIdentifier;
+		
+
+			e.Name = doc.Name;
+		
+			return e;
+		}
+		/// <summary>
+		/// Overload for the common document contract. It keeps only the identifier and name, like
+		/// the envelope attachment overload above.
+		/// </summary>
+		private static NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration TransformDocumentSimple(Fenlalio.CommonLibrary.Services.Contracts.Documents.DocumentDataContract doc) {
+			NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration e = new NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration();
+		
+
+
+			e.UniqueIdentifier = doc.UniqueIdentifier;
+		
+
+			e.Name = doc.Name;
+		
+			return e;
+		}
+		/// <summary>
+		/// Copies one consortium member's share. Percentage and IsLeader are passed through as they
+		/// are; no check that shares add up or that a single leader exists is done here.
+		/// </summary>
+		private static NextWay.ExternalIntegration.Entities.Connect.CompanyGroupDataExternalIntegration TransformCompanyGroupForReply(NextWay.Services.Marketplace.Contracts.TenderingSupport.ConnectCompanyGroupDataUpdateDataContract companyGroupData) {
+			NextWay.ExternalIntegration.Entities.Connect.CompanyGroupDataExternalIntegration e = new NextWay.ExternalIntegration.Entities.Connect.CompanyGroupDataExternalIntegration();
+		
+
+
+			e.CompanyIdentifier = companyGroupData.CompanyIdentifier;
+		
+
+			e.CompanyLocation = companyGroupData.CompanyLocation;
+		
+
+			e.CompanyName = companyGroupData.CompanyName;
+		
+
+			e.IsLeader = companyGroupData.IsLeader;
+		
+
+			e.Percentage = companyGroupData.Percentage;
+		
+
+			e.CompanyCode = companyGroupData.CompanyCode;
+		
+			return e;
+		}
+		/// <summary>
+		/// Copies update contracts into entities, appending to the passed list and recursing into
+		/// nested lines. The same list instance is returned, so callers can pass an existing list
+		/// and chain the result.
+		/// </summary>
+		private static Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> GetAllLines(Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> lines, Fenlalio.CommonLibrary.Collections.CustomList<NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateUpdateDataContract> oldLines) {
+			foreach(NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateUpdateDataContract l in oldLines) {
+				NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration lineData = new NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration();
+		
+
+
+				// Same by-name conversion as in AddLines; a LineType name missing from
+				// LineTypesEnum throws here and aborts the whole list.
+				lineData.LineType = (ExternalIntegrationEntities.LineTypesEnum)System.Enum.Parse(typeof(ExternalIntegrationEntities.LineTypesEnum), System.Enum.GetName(typeof(LineTypesDataContract), l.LineType));
+		
+
+				lineData.RequestInternalReference = l.RequestInternalReference;
+		
+
+				lineData.Unit = l.Unit;
+		
+
+				lineData.LeadTime = l.LeadTime;
+		
+
+				lineData.Quantity = l.Quantity;
+		
+
+				lineData.CeilingPrice = l.CeilingPrice;
+		
+
+				lineData.MinimumBid = l.MinimumBid;
+		
+
+				lineData.MinimumBidPerc = l.MinimumBidPerc;
+		
+
+				lineData.CostPrice = l.CostPrice;
+		
+
+				lineData.SalesPrice = l.SalesPrice;
+		
+
+				lineData.ReplyInternalReference = l.ReplyInternalReference;
+		
+
+				lineData.Reference = l.Reference;
+		
+
+				lineData.LineDiscountPercentage = l.LineDiscountPercentage;
+		
+
+				lineData.ReplyPrice = l.ReplyPrice;
+		
+
+				lineData.ReplyPriceTotal = l.ReplyPriceTotal;
+		
+
+				lineData.VAT = l.VAT;
+		
+
+				lineData.TotalPriceVAT = l.TotalPriceVAT;
+		
+
+				lineData.Description = l.Description;
+		
+
+				lineData.CeilingPriceTotal = l.CeilingPriceTotal;
+		
+
+				lineData.CostPriceTotal = l.CostPriceTotal;
+		
+
+				lineData.SalesPriceTotal = l.SalesPriceTotal;
+		
+
+				lineData.TotalLowestPrice = l.TotalLowestPrice;
+		
+
+				lineData.CategoryCode = l.CategoryCode;
+		
+
+				lines.Add(lineData);
+				// Sub-lines are appended into lineData.Lines after lineData has already been added
+				// to the parent list, so the nested structure mirrors oldLines. l.Lines being
+				// non-null is the only check; its ExistingEntities is read without a null test.
+				if(l.Lines != null)
+					GetAllLines(lineData.Lines, l.Lines.ExistingEntities.Items);
+			}
+			return lines;
+		}
+		/// <summary>
+		/// Maps each categorization identifier to its lookup key. Unlisted values return null, so
+		/// callers must handle a null key. Each key is a fixed string, so renaming one changes what
+		/// is looked up.
+		/// </summary>
+		private static string TranslateCategorizationIdentifier(ConnectMapper.CategorizationIdentifierEnum identifier) {
+			switch(identifier) {				case ConnectMapper.CategorizationIdentifierEnum.CPV_MAIN_OBJECT : return "CpvMain";
+				case ConnectMapper.CategorizationIdentifierEnum.CPV_SUPPLEMENTARY_OBJECT : return "CpvSupMain";
+				case ConnectMapper.CategorizationIdentifierEnum.CPV_ADDITIONAL_OBJECT : return "AdditionalItem";
+				case ConnectMapper.CategorizationIdentifierEnum.CPV_ADDITIONAL_MAIN_ITEM : return "CpvAdditionalItem";
+				case ConnectMapper.CategorizationIdentifierEnum.CPV_ADDITIONAL_SUPPLEMENTAY_ITEM : return "CpvSupAdditionalItem";
+				case ConnectMapper.CategorizationIdentifierEnum.VORCAT_MAIN_OBJECT : return "VorcatMain";
+				case ConnectMapper.CategorizationIdentifierEnum.NIPEZ_MAIN_OBJECT : return "NipezCat";
+				case ConnectMapper.CategorizationIdentifierEnum.CPV_ADDITIONAL_PARENT : return "AdditionalParent";
+				case ConnectMapper.CategorizationIdentifierEnum.UNSPSC_MAIN_OBJECT : return "UnspscMain";
+				case ConnectMapper.CategorizationIdentifierEnum.UNSPSC_GROUP : return "UnspscGroup";
+				case ConnectMapper.CategorizationIdentifierEnum.SOA_MAIN_OBJECT : return "SoaMain";
+				case ConnectMapper.CategorizationIdentifierEnum.SOA_ADDITIONAL_OBJECT : return "SoaAdditionalItem";
+				case ConnectMapper.CategorizationIdentifierEnum.SOA_ADDITIONAL_PARENT : return "SoaAdditionalParent";
+				case ConnectMapper.CategorizationIdentifierEnum.SOA_ADDITIONAL_MAIN_ITEM : return "SoaAdditionalMainItem";
+				case ConnectMapper.CategorizationIdentifierEnum.PCR_MAIN_OBJECT : return "PcrMain";
+				case ConnectMapper.CategorizationIdentifierEnum.PCR_SUPPLEMENTARY_OBJECT : return "PcrSupMain";
+				default: return null;
+			}
+		}
+		/// <summary>
+		/// Builds the lookup message bound to the current business transaction context, so it must
+		/// be called inside a running transaction. Only ProcedureId is taken from the search
+		/// object.
+		/// </summary>
+		public static NextWay.Services.Marketplace.Contracts.Tendering.GetProcedureRequestConnectRequestMessage MapGetProcedureRequest(NextWay.ExternalIntegration.Entities.Connect.BusinessTransactions.GetProcedureRequestInfoBusinessTransactionInput Input) {
+			NextWay.Services.Marketplace.Contracts.Tendering.GetProcedureRequestConnectRequestMessage requestMessage = new NextWay.Services.Marketplace.Contracts.Tendering.GetProcedureRequestConnectRequestMessage(Fenlalio.CommonLibrary.BusinessTransactions.BusinessTransaction.CurrentContext);
+		
+
+
+			requestMessage.ProcedureId = Input.ProcedureRequestSearchObject.ProcedureId;
+		
+			return requestMessage;
+		}
+	}
+}
+#pragma warning restore 1591
