@@ -1,5 +1,4 @@
 using ExternalIntegration.InterfaceModule;
-using AlneDex.Services.Marketplace.Contracts;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel.Channels;

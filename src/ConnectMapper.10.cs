@@ -4,8 +4,8 @@ namespace ExternalIntegration.ConnectModule.v1
 {
 
 
-	using ExternalIntegrationEntities = NextWay.ExternalIntegration.Entities.Connect;
-	using LineTypesDataContract = NextWay.Services.Marketplace.Contracts.TenderingSupport.LineTypesDataContract;
+	using ExternalIntegrationEntities = AlneDex.ExternalIntegration.Entities.Connect;
+	using LineTypesDataContract = AlneDex.Services.Marketplace.Contracts.TenderingSupport.LineTypesDataContract;
 	using Fenlalio.CommonLibrary.BusinessTransactions;
 	
     public static partial class ConnectMapper
@@ -14,12 +14,12 @@ namespace ExternalIntegration.ConnectModule.v1
 		/// Recursively maps line entities, including nested sub-lines at any depth, into create
 		/// contracts. The returned list is new on every call; an empty input yields an empty list.
 		/// </summary>
-		private static Fenlalio.CommonLibrary.SOA.CustomListDataContract<NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract> AddLines(Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> lines) {
-			Fenlalio.CommonLibrary.SOA.CustomListDataContract<NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract> e = new Fenlalio.CommonLibrary.SOA.CustomListDataContract<NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract>();
-			NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract l;
+		private static Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract> AddLines(Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> lines) {
+			Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract> e = new Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract>();
+			AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract l;
 	
-		foreach(ExternalIntegrationEntities.LineQuestionExternalIntegration o in (Fenlalio.CommonLibrary.Collections.CustomList<NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration>)lines) {
-				l = new NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract();
+		foreach(ExternalIntegrationEntities.LineQuestionExternalIntegration o in (Fenlalio.CommonLibrary.Collections.CustomList<AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration>)lines) {
+				l = new AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract();
 		
 
 
@@ -98,15 +98,15 @@ namespace ExternalIntegration.ConnectModule.v1
 				// of an empty CUD list. Nested lines always go to NewEntities, because this path
 				// builds lines for creation.
 				if(!System.Collections.Generic.CollectionExtensions.IsNullOrEmpty(o.Lines)){
-					l.Lines = new NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCUDListDataContract();
+					l.Lines = new AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCUDListDataContract();
 					l.Lines.NewEntities = AddLines(o.Lines);
 				}
 				e.Add(l);
 			}
 			return e;
 		}
-		private static NextWay.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration TransformEnvelope(NextWay.Services.Marketplace.Contracts.TenderingSupport.ConnectOfferEnvelopeExternalIntegrationUpdateDataContract env) {
-			NextWay.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration e = new NextWay.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration();
+		private static AlneDex.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration TransformEnvelope(AlneDex.Services.Marketplace.Contracts.TenderingSupport.ConnectOfferEnvelopeExternalIntegrationUpdateDataContract env) {
+			AlneDex.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration e = new AlneDex.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration();
 		
 
 
@@ -118,14 +118,14 @@ namespace ExternalIntegration.ConnectModule.v1
 			// Only ExistingEntities are read; attachments in any other part of the CUD list are
 			// not carried over. A null Attachments leaves the entity's own list as constructed.
 			if(env.Attachments != null && env.Attachments.ExistingEntities.Count>0){
-				foreach(NextWay.Services.Marketplace.Contracts.Tendering.DocumentSimpleExternalIntegrationConnectUpdateDataContract l in env.Attachments.ExistingEntities.Items) {
+				foreach(AlneDex.Services.Marketplace.Contracts.Tendering.DocumentSimpleExternalIntegrationConnectUpdateDataContract l in env.Attachments.ExistingEntities.Items) {
 					e.Attachments.Add(TransformDocumentSimple(l));
 				}
 			}
 			return e;
 		}
-		private static NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration TransformDocumentSimple(NextWay.Services.Marketplace.Contracts.Tendering.DocumentSimpleExternalIntegrationConnectUpdateDataContract doc) {
-			NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration e = new NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration();
+		private static AlneDex.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration TransformDocumentSimple(AlneDex.Services.Marketplace.Contracts.Tendering.DocumentSimpleExternalIntegrationConnectUpdateDataContract doc) {
+			AlneDex.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration e = new AlneDex.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration();
 		
 
 
@@ -140,8 +140,8 @@ namespace ExternalIntegration.ConnectModule.v1
 		/// Overload for the common document contract. It keeps only the identifier and name, like
 		/// the envelope attachment overload above.
 		/// </summary>
-		private static NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration TransformDocumentSimple(Fenlalio.CommonLibrary.Services.Contracts.Documents.DocumentDataContract doc) {
-			NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration e = new NextWay.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration();
+		private static AlneDex.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration TransformDocumentSimple(Fenlalio.CommonLibrary.Services.Contracts.Documents.DocumentDataContract doc) {
+			AlneDex.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration e = new AlneDex.ExternalIntegration.Entities.Connect.DocumentSimpleExternalIntegration();
 		
 
 
@@ -156,8 +156,8 @@ namespace ExternalIntegration.ConnectModule.v1
 		/// Copies one consortium member's share. Percentage and IsLeader are passed through as they
 		/// are; no check that shares add up or that a single leader exists is done here.
 		/// </summary>
-		private static NextWay.ExternalIntegration.Entities.Connect.CompanyGroupDataExternalIntegration TransformCompanyGroupForReply(NextWay.Services.Marketplace.Contracts.TenderingSupport.ConnectCompanyGroupDataUpdateDataContract companyGroupData) {
-			NextWay.ExternalIntegration.Entities.Connect.CompanyGroupDataExternalIntegration e = new NextWay.ExternalIntegration.Entities.Connect.CompanyGroupDataExternalIntegration();
+		private static AlneDex.ExternalIntegration.Entities.Connect.CompanyGroupDataExternalIntegration TransformCompanyGroupForReply(AlneDex.Services.Marketplace.Contracts.TenderingSupport.ConnectCompanyGroupDataUpdateDataContract companyGroupData) {
+			AlneDex.ExternalIntegration.Entities.Connect.CompanyGroupDataExternalIntegration e = new AlneDex.ExternalIntegration.Entities.Connect.CompanyGroupDataExternalIntegration();
 		
 
 
@@ -185,9 +185,9 @@ namespace ExternalIntegration.ConnectModule.v1
 		/// nested lines. The same list instance is returned, so callers can pass an existing list
 		/// and chain the result.
 		/// </summary>
-		private static Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> GetAllLines(Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> lines, Fenlalio.CommonLibrary.Collections.CustomList<NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateUpdateDataContract> oldLines) {
-			foreach(NextWay.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateUpdateDataContract l in oldLines) {
-				NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration lineData = new NextWay.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration();
+		private static Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> GetAllLines(Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> lines, Fenlalio.CommonLibrary.Collections.CustomList<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateUpdateDataContract> oldLines) {
+			foreach(AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateUpdateDataContract l in oldLines) {
+				AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration lineData = new AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration();
 		
 
 
@@ -301,8 +301,8 @@ namespace ExternalIntegration.ConnectModule.v1
 		/// be called inside a running transaction. Only ProcedureId is taken from the search
 		/// object.
 		/// </summary>
-		public static NextWay.Services.Marketplace.Contracts.Tendering.GetProcedureRequestConnectRequestMessage MapGetProcedureRequest(NextWay.ExternalIntegration.Entities.Connect.BusinessTransactions.GetProcedureRequestInfoBusinessTransactionInput Input) {
-			NextWay.Services.Marketplace.Contracts.Tendering.GetProcedureRequestConnectRequestMessage requestMessage = new NextWay.Services.Marketplace.Contracts.Tendering.GetProcedureRequestConnectRequestMessage(Fenlalio.CommonLibrary.BusinessTransactions.BusinessTransaction.CurrentContext);
+		public static AlneDex.Services.Marketplace.Contracts.Tendering.GetProcedureRequestConnectRequestMessage MapGetProcedureRequest(AlneDex.ExternalIntegration.Entities.Connect.BusinessTransactions.GetProcedureRequestInfoBusinessTransactionInput Input) {
+			AlneDex.Services.Marketplace.Contracts.Tendering.GetProcedureRequestConnectRequestMessage requestMessage = new AlneDex.Services.Marketplace.Contracts.Tendering.GetProcedureRequestConnectRequestMessage(Fenlalio.CommonLibrary.BusinessTransactions.BusinessTransaction.CurrentContext);
 		
 
 

@@ -1,12 +1,10 @@
 namespace ExternalIntegration.ConnectModule.v1
 {
-    using ExternalIntegration.InterfaceModule.v1;
     using AlneDex.ExternalIntegration.Entities.Connect;
     using AlneDex.ExternalIntegration.Entities.Connect.BusinessTransactions;
     using AlneDex.Services.Marketplace.Contracts.ExternalIntegration;
     using AlneDex.Services.Marketplace.Contracts.Tendering;
     using System.Collections.Generic;
-    using Fenlalio.CommonLibrary;
     using Fenlalio.CommonLibrary.BusinessTransactions;
     using Fenlalio.CommonLibrary.Collections;
     using Fenlalio.CommonLibrary.Entities;

@@ -1,5 +1,5 @@
 using AlneDex.Services.Marketplace.Contracts.TenderingSupport;
-using AlneDex.Services.Marketplace.Contracts.TenderingSupport.Generated;
+using System.Collections.Generic;
 using Fenlalio.CommonLibrary.Entities;
 using AlneDex.ExternalIntegration.Entities.Connect;
 

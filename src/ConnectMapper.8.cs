@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Fenlalio.CommonLibrary.BusinessTransactions;
-using ExternalIntegration.ConnectModule;
-using ExternalIntegration.ConnectModule.v2;
 using AlneDex.ExternalIntegration.Entities.ConnectFiles.BusinessTransactions;
-using ExternalIntegration.ConnectModule.v3;
-using AlneDex.ExternalIntegration.Entities.FilesExternalConnection.BusinessTransactions;
-using AlneDex.ExternalIntegration.Entities.FilesExternalConnection.BusinessObjects;
-using Fenlalio.Translator.Services.Contracts.Translations;
 
 namespace ExternalIntegration.ConnectModule.v1
 {

@@ -14,11 +14,11 @@ namespace ExternalIntegration.ConnectModule.v1
       /// Transforms instance of the UploadDocumentBusinessTransactionInput class of the entity structure to the instance of the UploadDocumentExternalIntegrationRequestMessage of the service contract structure.
       /// </summary>
       /// <param Name="Input">Instance of the UploadDocumentBusinessTransactionInput class to transform.</param>
-      public static NextWay.BLTemplate.Services.Contracts.Tendering.UploadDocumentExternalIntegrationRequestMessage TransformUploadDocuments(NextWay.ExternalIntegration.Entities.ConnectFiles.BusinessTransactions.UploadDocumentBusinessTransactionInput Input)
+      public static AlneDex.BLTemplate.Services.Contracts.Tendering.UploadDocumentExternalIntegrationRequestMessage TransformUploadDocuments(AlneDex.ExternalIntegration.Entities.ConnectFiles.BusinessTransactions.UploadDocumentBusinessTransactionInput Input)
         {
           // The request takes the current business transaction context as its caller, so this must
           // run inside an active business transaction.
-          NextWay.BLTemplate.Services.Contracts.Tendering.UploadDocumentExternalIntegrationRequestMessage ret = new NextWay.BLTemplate.Services.Contracts.Tendering.UploadDocumentExternalIntegrationRequestMessage((Fenlalio.CommonLibrary.SOA.IRequestCaller)Fenlalio.CommonLibrary.BusinessTransactions.BusinessTransaction.CurrentContext);
+          AlneDex.BLTemplate.Services.Contracts.Tendering.UploadDocumentExternalIntegrationRequestMessage ret = new AlneDex.BLTemplate.Services.Contracts.Tendering.UploadDocumentExternalIntegrationRequestMessage((Fenlalio.CommonLibrary.SOA.IRequestCaller)Fenlalio.CommonLibrary.BusinessTransactions.BusinessTransaction.CurrentContext);
           ret.ProcedureReference = Input.Reference;
           ret.FileName = Input.FileName;
           ret.FileDescription = Input.FileDescription;
@@ -30,7 +30,7 @@ namespace ExternalIntegration.ConnectModule.v1
           // same enum, and then cast by numeric value to the data contract enum. The cast relies
           // on both enums sharing underlying values. A choice with no named member gives a null
           // name, and Enum.Parse then throws.
-          ret.DocumentUploadType = (Fenlalio.CommonLibrary.Services.Contracts.Documents.DocumentUploadTypeExternalIntegrationDataContract)Enum.Parse(typeof(NextWay.ExternalIntegration.Entities.Connect.UploadDocumentChoiceEnum), Enum.GetName(typeof(NextWay.ExternalIntegration.Entities.Connect.UploadDocumentChoiceEnum), Input.UploadDocumentChoice));
+          ret.DocumentUploadType = (Fenlalio.CommonLibrary.Services.Contracts.Documents.DocumentUploadTypeExternalIntegrationDataContract)Enum.Parse(typeof(AlneDex.ExternalIntegration.Entities.Connect.UploadDocumentChoiceEnum), Enum.GetName(typeof(AlneDex.ExternalIntegration.Entities.Connect.UploadDocumentChoiceEnum), Input.UploadDocumentChoice));
           ret.IsPublic = Input.IsPublic;
           ret.IsPaid = Input.IsPaid;
           return ret;
@@ -40,9 +40,9 @@ namespace ExternalIntegration.ConnectModule.v1
         //Transforms instance of the CustomListDataContract<ProcedureRequestConnectDataContract> class of the service contract structure to the instance of the EntityList<ProcedureRequestExternalIntegrationObject> in the entity structure.
         //</summary>
         //<param Name="procedureRequests">Instance of the CustomListDataContract<ProcedureRequestConnectDataContract> class to transform</param>
-        public static Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject> TransformGetProcedureRequest(Fenlalio.CommonLibrary.SOA.CustomListDataContract<NextWay.Services.Marketplace.Contracts.Tendering.ProcedureRequestConnectDataContract> procedureRequests)
+        public static Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject> TransformGetProcedureRequest(Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.Tendering.ProcedureRequestConnectDataContract> procedureRequests)
         {
-          Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject> EntityList = new Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject>();
+          Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject> EntityList = new Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject>();
 
           // A null input yields null rather than an empty list, so callers must tell "no response"
           // apart from "no procedures".
@@ -52,7 +52,7 @@ namespace ExternalIntegration.ConnectModule.v1
           // Items and each item's ConnectProcedure are dereferenced directly and must be non-null.
           foreach (var procedure in procedureRequests.Items)
           {
-            var marketplaceItem = new NextWay.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject();
+            var marketplaceItem = new AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject();
             marketplaceItem.Code = procedure.ConnectProcedure.Code;
             marketplaceItem.ReqCode = procedure.ConnectProcedure.ReqCode;
             marketplaceItem.ProcedureDescription = procedure.ConnectProcedure.ProcedureDescription;
@@ -61,8 +61,8 @@ namespace ExternalIntegration.ConnectModule.v1
             marketplaceItem.TypeOfContractReason = procedure.ConnectProcedure.TypeOfContractReason;
             marketplaceItem.TypeOfProcedure = procedure.ConnectProcedure.TypeOfProcedure;
             marketplaceItem.Status = procedure.ConnectProcedure.Status;
-            marketplaceItem.SIIFItemsCDP = new Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
-            marketplaceItem.SIIFItemsAVF = new Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
+            marketplaceItem.SIIFItemsCDP = new Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
+            marketplaceItem.SIIFItemsAVF = new Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
             // When there are no existing SIIF items, both groups stay as the empty lists created
             // above rather than null, so consumers can enumerate them without checks.
             if (procedure.ConnectProcedure.SIIFItems != null && procedure.ConnectProcedure.SIIFItems.ExistingEntities.Items != null &&
@@ -76,13 +76,13 @@ namespace ExternalIntegration.ConnectModule.v1
                 var CDPEntity = TransformListOfSIIFIntegrationItemUpdateDataContract(CDPItems, null);
                 if (marketplaceItem.SIIFItemsCDP == null)
                 {
-                    marketplaceItem.SIIFItemsCDP = new Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
+                    marketplaceItem.SIIFItemsCDP = new Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
                 }
                 marketplaceItem.SIIFItemsCDP.AddRange(CDPEntity);
                 var AVFEntity = TransformListOfSIIFIntegrationItemUpdateDataContract(AVFItems, null);
                 if (marketplaceItem.SIIFItemsAVF == null)
                 {
-                    marketplaceItem.SIIFItemsAVF = new Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
+                    marketplaceItem.SIIFItemsAVF = new Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
                 }
                 marketplaceItem.SIIFItemsAVF.AddRange(AVFEntity);
             }
@@ -101,9 +101,9 @@ namespace ExternalIntegration.ConnectModule.v1
         //Transforms instance of the GetProceduresRequestsByCompanyCodeQueryResultSetDataContract class of the service contract structure to the instance of the ProcedureRequestExternalIntegrationObject in the entity structure.
         //</summary>
         //<param Name="procedureRequestQueryResult">Instance of the GetProceduresRequestsByCompanyCodeQueryResultSetDataContract class to transform</param>
-        public static NextWay.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject TransformGetProceduresRequestsQueryResult(NextWay.Services.Marketplace.Contracts.Tendering.GetProceduresRequestsByCompanyCodeQueryResultSetDataContract procedureRequestQueryResult)
+        public static AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject TransformGetProceduresRequestsQueryResult(AlneDex.Services.Marketplace.Contracts.Tendering.GetProceduresRequestsByCompanyCodeQueryResultSetDataContract procedureRequestQueryResult)
         {
-          NextWay.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject marketplaceItem = new NextWay.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject();
+          AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject marketplaceItem = new AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject();
 
           if (procedureRequestQueryResult == null)
               return null;
@@ -121,8 +121,8 @@ namespace ExternalIntegration.ConnectModule.v1
           marketplaceItem.Status = procedureRequestQueryResult.Status;
           // The query result carries no budget items, so both groups are always empty here. The
           // company fields are not set by this mapping.
-          marketplaceItem.SIIFItemsCDP = new Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
-          marketplaceItem.SIIFItemsAVF = new Fenlalio.CommonLibrary.Entities.EntityList<NextWay.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
+          marketplaceItem.SIIFItemsCDP = new Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
+          marketplaceItem.SIIFItemsAVF = new Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.SIIFIntegrationItemConnect>();
           marketplaceItem.BasePrice = procedureRequestQueryResult.BasePrice;
           marketplaceItem.OpeningRepliesDate = procedureRequestQueryResult.OpeningRepliesDate;
           marketplaceItem.AwardDecisionMeetingDate = procedureRequestQueryResult.AwardDecisionMeetingDate;

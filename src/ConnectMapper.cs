@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ExternalIntegration.InterfaceModel.v1;
-using NextWay.ExternalIntegration.Entities.Connect;
-using NextWay.ExternalIntegration.Entities.Connect.BusinessTransactions;
-using NextWay.Services.Marketplace.Contracts.Tendering;
-using ExternalIntegration.InterfaceModel;
+using AlneDex.ExternalIntegration.Entities.Connect;
+using AlneDex.ExternalIntegration.Entities.Connect.BusinessTransactions;
+using AlneDex.Services.Marketplace.Contracts.Tendering;
 using Fenlalio.CommonLibrary.Entities;
-using NextWay.Services.Marketplace.Contracts.ExternalIntegration;
+using AlneDex.Services.Marketplace.Contracts.ExternalIntegration;
 
 namespace ExternalIntegration.ConnectModule.v1
 {

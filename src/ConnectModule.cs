@@ -7,26 +7,21 @@ using Fenlalio.CommonLibrary.BusinessTransactions;
 using Fenlalio.CommonLibrary.Services.Contracts.Documents;
 using Fenlalio.CommonLibrary.SOA;
 using Fenlalio.Translator.Sentences;
-using NextWay.Services.Marketplace.Contracts.ExternalIntegration;
+using AlneDex.Services.Marketplace.Contracts.ExternalIntegration;
 using Fenlalio.CommonLibrary.Collections;
-using NextWay.BLTemplate.Services.Contracts.Tendering;
-using NextWay.Services.Community.Contracts.Users;
-using NextWay.Services.Marketplace.Contracts.Tendering;
-using NextWay.Services.Marketplace.Contracts.ProcedureProfile;
+using AlneDex.BLTemplate.Services.Contracts.Tendering;
+using AlneDex.Services.Community.Contracts.Users;
+using AlneDex.Services.Marketplace.Contracts.Tendering;
+using AlneDex.Services.Marketplace.Contracts.ProcedureProfile;
 using Fenlalio.CommonLibrary.Services.Contracts.Common;
 using ExternalIntegration.InterfaceModule;
-using ExternalIntegration.ExternalIntegratorHelper.Connect;
 using ExternalIntegration.ExternalIntegratorHelper.Connect.ConnectEnums;
-using ExternalIntegration.ExternalIntegratorHelper.ConstantsVariables;
-using ExternalIntegration.ExternalIntegratorHelper.GeneralUse;
-using NextWay.ExternalIntegration.Entities.Connect;
-using NextWay.ExternalIntegration.Entities.Connect.BusinessTransactions;
+using AlneDex.ExternalIntegration.Entities.Connect;
+using AlneDex.ExternalIntegration.Entities.Connect.BusinessTransactions;
 using Fenlalio.CommonLibrary.Entities;
-using NextWay.Services.Community.Contracts.Companies;
+using AlneDex.Services.Community.Contracts.Companies;
 using Fenlalio.Translator.Services.Contracts.Core;
-using NextWay.Entities.Marketplace.Helpers;
-using NextWay.ExternalIntegration.Entities.ConnectFiles.BusinessTransactions;
-using Fenlalio.CommonLibrary.Services.Contracts;
+using AlneDex.ExternalIntegration.Entities.ConnectFiles.BusinessTransactions;
 
 namespace ExternalIntegration.ConnectModule.v1
 {
@@ -136,7 +131,7 @@ namespace ExternalIntegration.ConnectModule.v1
                 request = (CreateProcedureBusinessTransactionInput)serializer.Deserialize(reader);
             }
 
-            using (NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
+            using (AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
             {
                 var requestConnect = ConnectMapper.MapCreateBuyerDossierAndProcedureFromExternalIntegration(request);
 
@@ -198,7 +193,7 @@ namespace ExternalIntegration.ConnectModule.v1
                 request = (GetProcurementContractsBusinessTransactionInput)serializer.Deserialize(reader);
             }
 
-            using (NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
+            using (AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
             {
                 var requestConnect = ConnectMapper.MapGetProcurementContracts(request);
 
@@ -251,7 +246,7 @@ namespace ExternalIntegration.ConnectModule.v1
             GetProcedureStatesByPPIResponseMessage getProcedureStatesByPPI = null;
             List<string> listOfPPI = new List<string>();
 
-            using (var tenderingServiceClient = new NextWay.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
+            using (var tenderingServiceClient = new AlneDex.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
             {
                 //Reference
                 if (!string.IsNullOrEmpty(request.Reference))
@@ -479,7 +474,7 @@ namespace ExternalIntegration.ConnectModule.v1
                 request = (GetOffersBusinessTransactionInput)serializer.Deserialize(reader);
             }
 
-            using (NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
+            using (AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
             {
                 var requestConnect = ConnectMapper.MapGetOffers(request);
 
@@ -515,7 +510,7 @@ namespace ExternalIntegration.ConnectModule.v1
                 request = (GetOfferDetailBusinessTransactionInput)serializer.Deserialize(reader);
             }
 
-            using (NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
+            using (AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
             {
                 var requestConnect = ConnectMapper.MapGetOfferDetail(request);
 
@@ -571,7 +566,7 @@ namespace ExternalIntegration.ConnectModule.v1
                 request = (GetAwardsBusinessTransactionInput)serializer.Deserialize(reader);
             }
 
-            using (NextWay.Services.Marketplace.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new NextWay.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
+            using (AlneDex.Services.Marketplace.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new AlneDex.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
             {
                 var requestConnect = ConnectMapper.MapGetAwards(request);
                 
@@ -627,7 +622,7 @@ namespace ExternalIntegration.ConnectModule.v1
                 request = (GetMessagesBusinessTransactionInput)serializer.Deserialize(reader);
             }
 
-            using (NextWay.Services.Marketplace.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new NextWay.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
+            using (AlneDex.Services.Marketplace.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new AlneDex.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
             {
                 var requestConnect = ConnectMapper.MapGetMessages(request);
 
@@ -669,7 +664,7 @@ namespace ExternalIntegration.ConnectModule.v1
                 request = (GetProcedureInboxDetailsBusinessTransactionInput)serializer.Deserialize(reader);
             }
 
-            using (NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
+            using (AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
             {
                 var requestConnect = ConnectMapper.MapGetProcedureInboxDetails(request);
 
@@ -848,7 +843,7 @@ namespace ExternalIntegration.ConnectModule.v1
                 request = (UploadDocumentBusinessTransactionInput)serializer.Deserialize(reader);
             }
 
-            using (NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new NextWay.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
+            using (AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new AlneDex.BLTemplate.Services.Contracts.Tendering.TenderingServiceClient())
             {
                 var requestConnect = ConnectMapper.TransformUploadDocuments(request);
 
@@ -919,7 +914,7 @@ namespace ExternalIntegration.ConnectModule.v1
             }
 
 
-            using (NextWay.Services.Marketplace.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new NextWay.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
+            using (AlneDex.Services.Marketplace.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new AlneDex.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
             {
                 var requestConnect = ConnectMapper.MapGetProcedureRequest(request);
 
@@ -1026,7 +1021,7 @@ namespace ExternalIntegration.ConnectModule.v1
             }
 
 
-            using (NextWay.Services.Marketplace.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new NextWay.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
+            using (AlneDex.Services.Marketplace.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new AlneDex.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
             {
                 var requestConnect = ConnectMapper.MapGetProceduresRequestsList(request);
 
@@ -1262,7 +1257,7 @@ namespace ExternalIntegration.ConnectModule.v1
         {
             GetProcedureQuestionItemListResponseMessage getProcedureQuestionListResponse=null;
 
-            using (NextWay.Services.Marketplace.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new NextWay.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
+            using (AlneDex.Services.Marketplace.Contracts.Tendering.TenderingServiceClient tenderingServiceClient = new AlneDex.Services.Marketplace.Contracts.Tendering.TenderingServiceClient())
             {
                 // The current business transaction context is carried into the service request,
                 // and the other service calls below do the same.
