@@ -1,6 +1,6 @@
-// Stand-in for the integration entities (AlneDex.ExternalIntegration.Entities.*): every operation's
-// input and output as the Connect module reads and fills them, and nothing more. They round-trip
-// through XmlSerializer; a constructor creates only the lists that the module fills without creating.
+// Stand-in for the integration entities (AlneDex.ExternalIntegration.Entities.*): it holds only what
+// the Connect module calls, every operation's input and output. They round-trip through XmlSerializer;
+// a constructor creates only the lists that the module fills without creating them.
 using System;
 using Fenlalio.CommonLibrary.Collections;
 using Fenlalio.CommonLibrary.Entities;
