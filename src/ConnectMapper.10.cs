@@ -24,9 +24,9 @@ namespace ExternalIntegration.ConnectModule.v1
 
 
 				// The enum is converted by name, not by numeric value: the member name from
-				// LineTypesDataContract is parsed into LineTypesEnum, so both enums must keep
+				// LineTypesEnum is parsed into LineTypesDataContract, so both enums must keep
 				// matching member names or Enum.Parse throws ArgumentException.
-				l.LineType = (LineTypesDataContract)System.Enum.Parse(typeof(ExternalIntegrationEntities.LineTypesEnum), System.Enum.GetName(typeof(LineTypesDataContract), o.LineType));
+				l.LineType = (LineTypesDataContract)System.Enum.Parse(typeof(LineTypesDataContract), System.Enum.GetName(typeof(ExternalIntegrationEntities.LineTypesEnum), o.LineType));
 		
 
 				l.Reference = o.Reference;

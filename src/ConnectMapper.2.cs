@@ -62,11 +62,10 @@ namespace ExternalIntegration.ConnectModule.v1
 
                 // Jury
                 response.JuryObjects = new EntityList<JuryObject>();
-                if (award.GetAwardConnectJuryObjects != null)
+                if (award.GetAwardConnectJuryObjects != null && award.GetAwardConnectJuryObjects.ExistingEntities != null)
                 {
-                    // Only ExistingEntities is read; a non-null jury container whose
-                    // ExistingEntities is null throws here, unlike the attachment and report
-                    // checks below.
+                    // Only ExistingEntities is read; a jury container without it yields no jury,
+                    // as with the attachment and report checks below.
                     foreach (GetAwardConnectJuryObjectUpdateDataContract juryMember in award.GetAwardConnectJuryObjects.ExistingEntities.Items)
                     {
                         JuryObject jury = new JuryObject();
@@ -79,7 +78,7 @@ namespace ExternalIntegration.ConnectModule.v1
 
                 // Lots and lot lines
                 response.LotObjects = new EntityList<LotObject>();
-                if (award.GetAwardConnectLotObjects != null)
+                if (award.GetAwardConnectLotObjects != null && award.GetAwardConnectLotObjects.ExistingEntities != null)
                 {
                     // Lots keep the service order; Number is copied as is and not checked for
                     // duplicates or gaps.

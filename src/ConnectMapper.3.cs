@@ -196,10 +196,8 @@ namespace ExternalIntegration.ConnectModule.v1
 
 				connectModel.DefineDeadlineForContractMinuteAceptance = item.DefineDeadlineForContractMinuteAceptance;
 				connectModel.DueDateForContractMinuteAcceptance = item.DueDateForContractMinuteAcceptance;
-				// IsDirectAward is read through .Value, so a null IsDirectAward throws
-				// InvalidOperationException and stops the whole batch, not just this contract.
-				// Every source record must carry a value here.
-				connectModel.IsDirectAward = item.IsDirectAward.Value;
+				// A null IsDirectAward is mapped as false.
+				connectModel.IsDirectAward = item.IsDirectAward.GetValueOrDefault();
 				if (item.BaseState.HasValue) {
 					// Name-based mapping from ProcurementContractStateDataContract to
 					// ObjectStatesEnum. When BaseState has no value, the target keeps its default

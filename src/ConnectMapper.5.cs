@@ -97,9 +97,9 @@ namespace ExternalIntegration.ConnectModule.v1
                 }
             }
 
-            // ExistingEntities is dereferenced without a null check. The loop adds to Envelopes,
+            // A container without ExistingEntities yields no envelopes. The loop adds to Envelopes,
             // which relies on the entity's constructor having created that list.
-            if (proc.Envelopes != null && proc.Envelopes.ExistingEntities.Count > 0)
+            if (proc.Envelopes != null && proc.Envelopes.ExistingEntities != null && proc.Envelopes.ExistingEntities.Count > 0)
             {
                 foreach (ConnectOfferEnvelopeExternalIntegrationUpdateDataContract item in proc.Envelopes.ExistingEntities.Items)
                 {

@@ -36,10 +36,10 @@ namespace ExternalIntegration.ConnectModule.v1
                 r.MessageType = (Fenlalio.CommonLibrary.Services.Contracts.Messages.MessageTypeDataContract)Input.GetMessagesObject.MessageType;
             }
 
-            // PageFrom and PageTo are nullable and read with .Value, so a request without either
-            // one throws InvalidOperationException here instead of falling back to a default page.
-            r.PageFrom = Input.GetMessagesObject.PageFrom.Value;
-            r.PageTo = Input.GetMessagesObject.PageTo.Value;
+            // PageFrom and PageTo are nullable; one that is not given leaves the request's own
+            // default, as MessageType does.
+            r.PageFrom = Input.GetMessagesObject.PageFrom ?? r.PageFrom;
+            r.PageTo = Input.GetMessagesObject.PageTo ?? r.PageTo;
 
             return r;
         }

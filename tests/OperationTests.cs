@@ -12,6 +12,7 @@ using AlneDex.Services.Marketplace.Contracts.References;
 using AlneDex.Services.Marketplace.Contracts.Tendering;
 using AlneDex.Services.Marketplace.Contracts.TenderingSupport;
 using Fenlalio.CommonLibrary.Entities;
+using Fenlalio.CommonLibrary.SOA;
 using Fenlalio.CommonLibrary.Services.Contracts.Common;
 using Fenlalio.CommonLibrary.Services.Contracts.Documents;
 using Fenlalio.CommonLibrary.Services.Contracts.Messages;
@@ -88,7 +89,7 @@ namespace ConnectTests
                     ContractPhase = false,
                     Documents = Cud(new DocumentSimpleExternalIntegrationConnectUpdateDataContract { UniqueIdentifier = "D9", Name = "tax.pdf" })
                 })
-            });
+            }, new GetProcurementContractConnectDataContract { UniqueIdentifier = "PC-2", FinancialSettings = new FinancialSettingsConnectDataContract() });
             contracts.HasMoreEntities = true;
             Reply<AlneDex.BLTemplate.Services.Contracts.Tendering.GetProcurementContractsConnectRequestMessage>("GetProcurementContractsConnect",
                 new GetProcurementContractsConnectResponseMessage { ProcurementContracts = contracts }, request => sent = request);
@@ -102,8 +103,10 @@ namespace ConnectTests
             Assert.Equal("P1", sent.PPI);
             var response = Response<GetProcurementContractsBusinessTransactionOuput>(result).ProcurementContracts;
             Assert.True(response.HasMoreInformation);
-            var contract = response.ContractStateObjects.Single();
+            var contract = response.ContractStateObjects.First();
             Assert.Equal(77, contract.OrderNumber);
+            Assert.True(contract.IsDirectAward);
+            Assert.False(response.ContractStateObjects.Single(other => other.UniqueIdentifier == "PC-2").IsDirectAward);
             Assert.Equal(ProcurementContractTypeEnum.Works, contract.TypeOfContract);
             Assert.Equal(DurationTypeLovEnum.Months, contract.DurationType);
             Assert.Equal(ObjectStatesEnum.Signed, contract.BaseState);
@@ -229,6 +232,13 @@ namespace ConnectTests
             Assert.Equal(PriceListScreenConfigurationTypesEnum.Simple, question.PriceListScreenConfiguration);
             Assert.Equal(LineTypesEnum.Group, question.Lines.Single().LineType);
             Assert.Equal("I1", question.Lines.Single().Lines.Single().Reference);
+
+            Stubs.Platform.Register("GetOfferDetailForExternalIntegration", new GetOfferDetailForExternalIntegrationResponseMessage
+            {
+                Success = true,
+                Offer = new ConnectOfferExternalIntegrationDataContract { Reference = "OF-2", Envelopes = new CUDListDataContract<ConnectOfferEnvelopeExternalIntegrationUpdateDataContract>() }
+            });
+            Assert.Empty(Response<GetOfferDetailBusinessTransactionOuput>(Execute("GetOfferDetail", new GetOfferDetailBusinessTransactionInput { ReplyAnalysisUniqueIdentifier = "RA-2" })).OfferDetail.Envelopes);
         }
 
         [Fact]
@@ -250,6 +260,11 @@ namespace ConnectTests
                     }),
                     Attachments = Cud(new DocumentSimpleExternalIntegrationConnectUpdateDataContract { UniqueIdentifier = "DOC-1", Name = "decision.pdf" }),
                     FinalReports = Cud(new DocumentSimpleExternalIntegrationConnectUpdateDataContract { UniqueIdentifier = "DOC-2", Name = "final.pdf" })
+                }, new GetAwardConnectDataContract
+                {
+                    AwardUniqueIdentifier = "AW-8",
+                    GetAwardConnectJuryObjects = new CUDListDataContract<GetAwardConnectJuryObjectUpdateDataContract>(),
+                    GetAwardConnectLotObjects = new CUDListDataContract<GetAwardConnectLotObjectUpdateDataContract>()
                 })
             }, request => sent = request);
 
@@ -257,7 +272,8 @@ namespace ConnectTests
 
             Assert.Equal("P1", sent.BuyerDossierPPI);
             Assert.Equal(10, sent.PageTo);
-            var award = Response<GetAwardsBusinessTransactionOuput>(result).AwardsObjectResponse.Single();
+            var awards = Response<GetAwardsBusinessTransactionOuput>(result).AwardsObjectResponse;
+            var award = awards.First();
             Assert.Equal(AwardStateEnumEnum.Approved, award.AwardState);
             Assert.Equal("Ana", award.JuryObjects.Single().Name);
             var line = award.LotObjects.Single().LotLineObjects.Single();
@@ -266,6 +282,8 @@ namespace ConnectTests
             Assert.Equal("DOC-1", award.InternalDocuments.Single().UniqueIdentifier);
             Assert.Equal("final.pdf", award.FinalReport.Documents.Single().Name);
             Assert.Null(award.PreliminaryReport);
+            Assert.Empty(awards.Single(other => other.AwardUniqueIdentifier == "AW-8").JuryObjects);
+            Assert.Empty(awards.Single(other => other.AwardUniqueIdentifier == "AW-8").LotObjects);
         }
 
         [Fact]
@@ -297,6 +315,9 @@ namespace ConnectTests
             Assert.Equal("buyer@example.org", message.ToRecipients.Single().Recipient);
             Assert.Equal("m.pdf", message.Attachments.Single().Name);
             Assert.Empty(message.Signatures);
+
+            var unpaged = Execute("GetMessages", new GetMessagesBusinessTransactionInput { GetMessagesObject = new GetMessagesObject { ProcedureReference = "PR-1" } });
+            Assert.Single(Response<GetMessagesBusinessTransactionOuput>(unpaged).MessageExternalIntegrationResponse.MessageExternalIntegrationObjects);
         }
 
         [Fact]
