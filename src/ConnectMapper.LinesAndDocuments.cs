@@ -18,7 +18,7 @@ namespace ExternalIntegration.ConnectModule.v1
 			Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract> e = new Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract>();
 			AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract l;
 	
-		foreach(ExternalIntegrationEntities.LineQuestionExternalIntegration o in (Fenlalio.CommonLibrary.Collections.CustomList<AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration>)lines) {
+		foreach(ExternalIntegrationEntities.LineQuestionExternalIntegration o in lines) {
 				l = new AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract();
 		
 

@@ -106,10 +106,10 @@ namespace ExternalIntegration.ConnectModule.v1
             transformedObject.DateTo = Input.DateTo;
 
             // Mapping: PageFrom -> StartIdx
-            transformedObject.StartIdx = Input.PageFrom != null ? (long?)Input.PageFrom : null;
+            transformedObject.StartIdx = Input.PageFrom;
 
             // Mapping: PageTo -> EndIdx
-            transformedObject.EndIdx = Input.PageTo != null ? (long?)Input.PageTo : null;
+            transformedObject.EndIdx = Input.PageTo;
 
             return transformedObject;
         }
@@ -132,10 +132,10 @@ namespace ExternalIntegration.ConnectModule.v1
             transformedObject.DateTo = Input.DateTo;
 
             // Mapping: PageFrom -> StartIdx
-            transformedObject.StartIdx = Input.PageFrom != null ? (long?)Input.PageFrom : null;
+            transformedObject.StartIdx = Input.PageFrom;
 
             // Mapping: PageTo -> EndIdx
-            transformedObject.EndIdx = Input.PageTo != null ? (long?)Input.PageTo : null;
+            transformedObject.EndIdx = Input.PageTo;
 
             // Mapping: State -> State
             if (Input.State != null)
@@ -179,10 +179,10 @@ namespace ExternalIntegration.ConnectModule.v1
             transformedObject.DateTo = Input.DateTo;
 
             // Mapping: PageFrom -> StartIdx
-            transformedObject.StartIdx = Input.PageFrom != null ? (long?)Input.PageFrom : null;
+            transformedObject.StartIdx = Input.PageFrom;
 
             // Mapping: PageTo -> EndIdx
-            transformedObject.EndIdx = Input.PageTo != null ? (long?)Input.PageTo : null;
+            transformedObject.EndIdx = Input.PageTo;
 
             // Mapping: State -> State
             if (Input.State != null)
@@ -224,10 +224,10 @@ namespace ExternalIntegration.ConnectModule.v1
             transformedObject.DateTo = Input.DateTo;
 
             // Mapping: PageFrom -> StartIdx
-            transformedObject.StartIdx = Input.PageFrom != null ? (long?)Input.PageFrom : null;
+            transformedObject.StartIdx = Input.PageFrom;
 
             // Mapping: PageTo -> EndIdx
-            transformedObject.EndIdx = Input.PageTo != null ? (long?)Input.PageTo : null;
+            transformedObject.EndIdx = Input.PageTo;
 
             // Mapping: State -> State
             if (Input.State != null)
@@ -269,10 +269,10 @@ namespace ExternalIntegration.ConnectModule.v1
             transformedObject.DateTo = Input.DateTo;
 
             // Mapping: PageFrom -> StartIdx
-            transformedObject.StartIdx = Input.PageFrom != null ? (long?)Input.PageFrom : null;
+            transformedObject.StartIdx = Input.PageFrom;
 
             // Mapping: PageTo -> EndIdx
-            transformedObject.EndIdx = Input.PageTo != null ? (long?)Input.PageTo : null;
+            transformedObject.EndIdx = Input.PageTo;
 
             return transformedObject;
         }

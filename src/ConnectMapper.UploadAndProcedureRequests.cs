@@ -18,7 +18,7 @@ namespace ExternalIntegration.ConnectModule.v1
         {
           // The request takes the current business transaction context as its caller, so this must
           // run inside an active business transaction.
-          AlneDex.BLTemplate.Services.Contracts.Tendering.UploadDocumentExternalIntegrationRequestMessage ret = new AlneDex.BLTemplate.Services.Contracts.Tendering.UploadDocumentExternalIntegrationRequestMessage((Fenlalio.CommonLibrary.SOA.IRequestCaller)Fenlalio.CommonLibrary.BusinessTransactions.BusinessTransaction.CurrentContext);
+          AlneDex.BLTemplate.Services.Contracts.Tendering.UploadDocumentExternalIntegrationRequestMessage ret = new AlneDex.BLTemplate.Services.Contracts.Tendering.UploadDocumentExternalIntegrationRequestMessage(Fenlalio.CommonLibrary.BusinessTransactions.BusinessTransaction.CurrentContext);
           ret.ProcedureReference = Input.Reference;
           ret.FileName = Input.FileName;
           ret.FileDescription = Input.FileDescription;
