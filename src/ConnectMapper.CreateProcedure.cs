@@ -98,9 +98,8 @@ namespace ExternalIntegration.ConnectModule.v1
                 createBuyerDossierAndProcedureFromExternalIntegration.AdditionalCategoryCodes = new Dictionary<AlneDex.CommonBusiness.Services.Contracts.Categories.CategorizationItemDataContract, AlneDex.CommonBusiness.Services.Contracts.Categories.CategorizationItemDataContract>();
                 foreach (var item in Input.BuyerDossierData.AdditionalCategory)
                 {
-                    AlneDex.CommonBusiness.Services.Contracts.Categories.CategorizationItemDataContract mainCategoryDataContract = null;
+                    AlneDex.CommonBusiness.Services.Contracts.Categories.CategorizationItemDataContract mainCategoryDataContract = new AlneDex.CommonBusiness.Services.Contracts.Categories.CategorizationItemDataContract();
                     AlneDex.CommonBusiness.Services.Contracts.Categories.CategorizationItemDataContract suplementaryCategoryDataContract = null;
-                    mainCategoryDataContract = new AlneDex.CommonBusiness.Services.Contracts.Categories.CategorizationItemDataContract();
                     // Every additional category entry must have a MainCategory, because it is read
                     // without a null check. Only the supplementary part is optional.
                     mainCategoryDataContract.CategoryRefDataCode = item.MainCategory.Code;

@@ -63,9 +63,7 @@ namespace ExternalIntegration.ConnectModule.v1
 					{
 						localOfferData.Offers = new Fenlalio.CommonLibrary.Entities.EntityList<OfferExternalIntegration>();
 					}
-					OfferExternalIntegration offer = new OfferExternalIntegration();
-					offer = TransformOffer(item);
-					localOfferData.Offers.Add(offer);
+					localOfferData.Offers.Add(TransformOffer(item));
 				}
 			}
 			if (procedureOfferData.NegotiationOffers != null && procedureOfferData.NegotiationOffers.ExistingEntities != null)
@@ -90,8 +88,7 @@ namespace ExternalIntegration.ConnectModule.v1
 						// top-level offers are added without that check.
 						foreach (var offerTODO in item.Offers.ExistingEntities.Items)
 						{
-							OfferExternalIntegration offer = new OfferExternalIntegration();
-							offer = TransformOffer(offerTODO);
+							OfferExternalIntegration offer = TransformOffer(offerTODO);
 							if (offer != null)
 							{
 								negotiationOffer.NegotiationOffers.Add(offer);

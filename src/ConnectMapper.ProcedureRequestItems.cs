@@ -51,8 +51,7 @@ namespace ExternalIntegration.ConnectModule.v1
                 // The translation key is built from the enum member name, for example
                 // "Marketplace.ExternalIntegration.ItemIntegrationStateEnum." followed by that
                 // name. The same name is the default text when no sentence is found.
-                string s = Fenlalio.Translator.Services.Contracts.Core.TranslatorManager.GetSentenceValue(string.Format("Marketplace.ExternalIntegration.ItemIntegrationStateEnum.{0}", siifDC.IntegrationState.ToString()), SentenceTypeDataContract.SYSTEM, siifDC.IntegrationState.ToString());
-                siifItemConnect.IntegrationState = s;
+                siifItemConnect.IntegrationState = Fenlalio.Translator.Services.Contracts.Core.TranslatorManager.GetSentenceValue(string.Format("Marketplace.ExternalIntegration.ItemIntegrationStateEnum.{0}", siifDC.IntegrationState.ToString()), SentenceTypeDataContract.SYSTEM, siifDC.IntegrationState.ToString());
                 result.Add(siifItemConnect);
             }
             return result;

@@ -367,11 +367,9 @@ namespace ExternalIntegration.ConnectModule.v1
 						// Execution. There is no third outcome.
 						attestationDocumentTransform.Phase = attestationDocument.ContractPhase ? AttestationDocumentPhasesEnum.Contract : AttestationDocumentPhasesEnum.Execution;
 
-						var attestationDocumentDocuments = attestationDocumentTransform;
-
 						if (attestationDocument.Documents != null) {
 							foreach (var document in attestationDocument.Documents.ExistingEntities.Items) {
-								attestationDocumentDocuments.Documents.Add (new DocumentSimpleExternalIntegration (){
+								attestationDocumentTransform.Documents.Add (new DocumentSimpleExternalIntegration (){
 									Name = document.Name,
 									UniqueIdentifier = document.UniqueIdentifier
 								});

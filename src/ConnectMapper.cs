@@ -53,7 +53,6 @@ namespace ExternalIntegration.ConnectModule.v1
             EntityList<MessageExternalIntegrationObject> list = new EntityList<MessageExternalIntegrationObject>();
 
             MessageExternalIntegrationObject newMessage;
-            RecipientObject ToRecipients;
             foreach (var item in messages)
             {
                 newMessage = new MessageExternalIntegrationObject
@@ -76,10 +75,9 @@ namespace ExternalIntegration.ConnectModule.v1
                 {
                     // Only existing entities are read, so items held outside ExistingEntities are
                     // not mapped.
-                    foreach (var addrItem in item.ToRecipients.ExistingEntities.Items.ToList())
+                    foreach (var addrItem in item.ToRecipients.ExistingEntities.Items)
                     {
-                        ToRecipients = new RecipientObject() { Recipient = addrItem.Recipient };
-                        newMessage.ToRecipients.Add(ToRecipients);
+                        newMessage.ToRecipients.Add(new RecipientObject() { Recipient = addrItem.Recipient });
                     }
                 }
 

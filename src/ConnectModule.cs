@@ -978,7 +978,7 @@ namespace ExternalIntegration.ConnectModule.v1
                 if (procedureRequestResponse.ExecutionMessagesAdditional != null && !procedureRequestResponse.ExecutionMessagesAdditional.Items.IsNullOrEmpty())
                 {
                     response.ErrorMessagesAdittional = new List<string>();
-                    response.ErrorMessagesAdittional.AddRange(procedureRequestResponse.ExecutionMessagesAdditional.Items.Select(x => x).ToList());
+                    response.ErrorMessagesAdittional.AddRange(procedureRequestResponse.ExecutionMessagesAdditional.Items);
                 }
 
                 result.ResponseConnect = response;
@@ -1068,7 +1068,7 @@ namespace ExternalIntegration.ConnectModule.v1
                 {
                     response.ErrorMessagesAdittional = new List<string>();
                     response.ErrorMessagesAdittional.AddRange(
-                        getProceduresRequestsList.ExecutionMessagesAdditional.Items.Select(x => x).ToList());
+                        getProceduresRequestsList.ExecutionMessagesAdditional.Items);
                 }
 
                 result.ResponseConnect = response;
@@ -1327,7 +1327,7 @@ namespace ExternalIntegration.ConnectModule.v1
 
         private bool CompanyHasAccessToBuyerDossier(string companyCode, string buyerDossierUI)
         {
-            GetProcedureProfileInstanceByDossierUniqueIdentifierResponseMessage procedureProfileInstance = new GetProcedureProfileInstanceByDossierUniqueIdentifierResponseMessage();
+            GetProcedureProfileInstanceByDossierUniqueIdentifierResponseMessage procedureProfileInstance;
             using (ProcedureProfileServiceClient procedureProfileServiceClient = new ProcedureProfileServiceClient())
             {
                 GetProcedureProfileInstanceByDossierUniqueIdentifierRequestMessage GetProcedureProfileInstanceByDossierUniqueIdentifierRequestMessage =
@@ -1346,7 +1346,7 @@ namespace ExternalIntegration.ConnectModule.v1
 
         private bool PCICodeBelongsToCompany(string companyCode, string pciCode)
         {
-            GetCompanyCodeByPCICodeResponseMessage responseCompanyByPCICodeRequest = new GetCompanyCodeByPCICodeResponseMessage();
+            GetCompanyCodeByPCICodeResponseMessage responseCompanyByPCICodeRequest;
             using (CompaniesServiceClient companiesServiceClient = new CompaniesServiceClient())
             {
                 GetCompanyCodeByPCICodeRequestMessage getCompanyByPCICodeRequestMessage =
@@ -1365,7 +1365,7 @@ namespace ExternalIntegration.ConnectModule.v1
         }
         private bool UserHasAdvancedPermissions(string userCode)
         {
-            GetUserByUserCodeResponseMessage responseGetUserByUserCodeRequest = new GetUserByUserCodeResponseMessage();
+            GetUserByUserCodeResponseMessage responseGetUserByUserCodeRequest;
             using (UsersServiceClient usersServiceClient = new UsersServiceClient())
             {
                 GetUserByUserCodeRequestMessage getUserByUserCodeRequestMessage =
