@@ -17,25 +17,12 @@ namespace ExternalIntegration.ConnectModule.v1
         {
             var transformedObject = new AlneDex.BLTemplate.Services.Contracts.Tendering.GetProcurementContractsConnectRequestMessage(BusinessTransaction.CurrentContext);
 
-            // Mapping: CompanyCode -> CompanyCode
             transformedObject.CompanyCode = BusinessTransaction.CurrentContext.GetCompanyCode();
-
-            // Mapping: DateFrom -> DateFrom
             transformedObject.DateFrom = Input.GetProcurementContractsObject.DateFrom;
-
-            // Mapping: DateTo -> DateTo
             transformedObject.DateTo = Input.GetProcurementContractsObject.DateTo;
-
-            // Mapping: PageFrom -> PageFrom
             transformedObject.PageFrom = Input.GetProcurementContractsObject.PageFrom;
-
-            // Mapping: PageTo -> PageTo
             transformedObject.PageTo = Input.GetProcurementContractsObject.PageTo;
-
-            // Mapping: PPI -> PPI
             transformedObject.PPI = Input.GetProcurementContractsObject.PPI;
-
-            // Mapping: UniqueIdentifier -> UniqueIdentifier
             transformedObject.UniqueIdentifier = Input.GetProcurementContractsObject.UniqueIdentifier;
 
             return transformedObject;
@@ -49,22 +36,11 @@ namespace ExternalIntegration.ConnectModule.v1
         {
             var transformedObject = new AlneDex.Services.Marketplace.Contracts.Tendering.GetAwardsConnectRequestMessage(BusinessTransaction.CurrentContext);
 
-            // Mapping: AwardUniqueIdentifier -> AwardUniqueIdentifier
             transformedObject.AwardUniqueIdentifier = Input.GetAwardsObject.AwardUniqueIdentifier;
-
-            // Mapping: BuyerDossierPPI -> BuyerDossierPPI
             transformedObject.BuyerDossierPPI = Input.GetAwardsObject.BuyerDossierPPI;
-
-            // Mapping: DateFrom -> DateFrom
             transformedObject.DateFrom = Input.GetAwardsObject.DateFrom;
-
-            // Mapping: DateTo -> DateTo
             transformedObject.DateTo = Input.GetAwardsObject.DateTo;
-
-            // Mapping: PageFrom -> PageFrom
             transformedObject.PageFrom = Input.GetAwardsObject.PageFrom;
-
-            // Mapping: PageTo -> PageTo
             transformedObject.PageTo = Input.GetAwardsObject.PageTo;
 
             return transformedObject;
@@ -79,7 +55,6 @@ namespace ExternalIntegration.ConnectModule.v1
         {
             var transformedObject = new AlneDex.Services.Marketplace.Contracts.Tendering.GetPPIByBuyerDossierReferenceRequestMessage(BusinessTransaction.CurrentContext);
 
-            // Mapping: Reference -> Reference
             transformedObject.Reference = Input.Reference;
             // The company code comes from the current business transaction context, never from the
             // caller's input, so an external system can only query on behalf of its own logged-in
@@ -96,19 +71,10 @@ namespace ExternalIntegration.ConnectModule.v1
         {
             var transformedObject = new AlneDex.Services.Marketplace.Contracts.Tendering.GetPPIByLastUpdateDateRequestMessage(BusinessTransaction.CurrentContext);
 
-            // Mapping: LoggedCompanyCode -> LoggedCompanyCode
             transformedObject.LoggedCompanyCode = BusinessTransaction.CurrentContext.GetCompanyCode();
-
-            // Mapping: DateFrom -> DateFrom
             transformedObject.DateFrom = Input.DateFrom;
-
-            // Mapping: DateTo -> DateTo
             transformedObject.DateTo = Input.DateTo;
-
-            // Mapping: PageFrom -> StartIdx
             transformedObject.StartIdx = Input.PageFrom;
-
-            // Mapping: PageTo -> EndIdx
             transformedObject.EndIdx = Input.PageTo;
 
             return transformedObject;
@@ -122,22 +88,12 @@ namespace ExternalIntegration.ConnectModule.v1
         {
             var transformedObject = new AlneDex.Services.Marketplace.Contracts.Tendering.GetPPIByLastUpdateDateBuyerDossierRequestMessage(BusinessTransaction.CurrentContext);
 
-            // Mapping: LoggedCompanyCode -> LoggedCompanyCode
             transformedObject.LoggedCompanyCode = BusinessTransaction.CurrentContext.GetCompanyCode();
-
-            // Mapping: DateFrom -> DateFrom
             transformedObject.DateFrom = Input.DateFrom;
-
-            // Mapping: DateTo -> DateTo
             transformedObject.DateTo = Input.DateTo;
-
-            // Mapping: PageFrom -> StartIdx
             transformedObject.StartIdx = Input.PageFrom;
-
-            // Mapping: PageTo -> EndIdx
             transformedObject.EndIdx = Input.PageTo;
 
-            // Mapping: State -> State
             if (Input.State != null)
             {
                 AlneDex.Services.Marketplace.Contracts.Tendering.BuyerDossierStateDataContract state;
@@ -169,22 +125,12 @@ namespace ExternalIntegration.ConnectModule.v1
         {
             var transformedObject = new AlneDex.Services.Marketplace.Contracts.Tendering.GetPPIByLastUpdateDateProcedureRequestRequestMessage(BusinessTransaction.CurrentContext);
 
-            // Mapping: LoggedCompanyCode -> LoggedCompanyCode
             transformedObject.LoggedCompanyCode = BusinessTransaction.CurrentContext.GetCompanyCode();
-
-            // Mapping: DateFrom -> DateFrom
             transformedObject.DateFrom = Input.DateFrom;
-
-            // Mapping: DateTo -> DateTo
             transformedObject.DateTo = Input.DateTo;
-
-            // Mapping: PageFrom -> StartIdx
             transformedObject.StartIdx = Input.PageFrom;
-
-            // Mapping: PageTo -> EndIdx
             transformedObject.EndIdx = Input.PageTo;
 
-            // Mapping: State -> State
             if (Input.State != null)
             {
                 AlneDex.Services.Marketplace.Contracts.Tendering.ProcedureRequestStateDataContract state;
@@ -214,22 +160,12 @@ namespace ExternalIntegration.ConnectModule.v1
         {
             var transformedObject = new AlneDex.Services.Marketplace.Contracts.Tendering.GetPPIByLastUpdateDateAwardRequestMessage(BusinessTransaction.CurrentContext);
 
-            // Mapping: LoggedCompanyCode -> LoggedCompanyCode
             transformedObject.LoggedCompanyCode = BusinessTransaction.CurrentContext.GetCompanyCode();
-
-            // Mapping: DateFrom -> DateFrom
             transformedObject.DateFrom = Input.DateFrom;
-
-            // Mapping: DateTo -> DateTo
             transformedObject.DateTo = Input.DateTo;
-
-            // Mapping: PageFrom -> StartIdx
             transformedObject.StartIdx = Input.PageFrom;
-
-            // Mapping: PageTo -> EndIdx
             transformedObject.EndIdx = Input.PageTo;
 
-            // Mapping: State -> State
             if (Input.State != null)
             {
                 AlneDex.Services.Marketplace.Contracts.Tendering.AwardStateDataContract state;
@@ -259,19 +195,10 @@ namespace ExternalIntegration.ConnectModule.v1
         {
             var transformedObject = new AlneDex.Services.Marketplace.Contracts.Tendering.GetPPIByLastUpdateDateProcurementContractRequestMessage(BusinessTransaction.CurrentContext);
 
-            // Mapping: LoggedCompanyCode -> LoggedCompanyCode
             transformedObject.LoggedCompanyCode = BusinessTransaction.CurrentContext.GetCompanyCode();
-
-            // Mapping: DateFrom -> DateFrom
             transformedObject.DateFrom = Input.DateFrom;
-
-            // Mapping: DateTo -> DateTo
             transformedObject.DateTo = Input.DateTo;
-
-            // Mapping: PageFrom -> StartIdx
             transformedObject.StartIdx = Input.PageFrom;
-
-            // Mapping: PageTo -> EndIdx
             transformedObject.EndIdx = Input.PageTo;
 
             return transformedObject;
@@ -287,7 +214,6 @@ namespace ExternalIntegration.ConnectModule.v1
         {
             var transformedObject = new AlneDex.Services.Marketplace.Contracts.Tendering.GetProcedureStatesByPPIRequestMessage(BusinessTransaction.CurrentContext);
 
-            // Mapping: List<string> -> PPIs
             transformedObject.PPIs = new Fenlalio.CommonLibrary.Collections.StringListDataRecord(Input);
             return transformedObject;
         }
@@ -300,7 +226,6 @@ namespace ExternalIntegration.ConnectModule.v1
         {
             var transformedObject = new AlneDex.BLTemplate.Services.Contracts.Tendering.GetProcedureInboxDetailsForExternalIntegrationRequestMessage(BusinessTransaction.CurrentContext);
 
-            // Mapping: ProcedureRequestUniqueIdentifier -> ProcedureRequestUniqueIdentifier
             transformedObject.ProcedureRequestUniqueIdentifier = Input.ProcedureRequestUniqueIdentifier;
 
             return transformedObject;
