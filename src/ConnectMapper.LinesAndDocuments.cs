@@ -15,95 +15,95 @@ namespace ExternalIntegration.ConnectModule.v1
 		/// contracts. The returned list is new on every call; an empty input yields an empty list.
 		/// </summary>
 		private static Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract> AddLines(Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> lines) {
-			Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract> e = new Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract>();
-			AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract l;
+			Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract> lineContracts = new Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract>();
+			AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract lineContract;
 	
-		foreach(ExternalIntegrationEntities.LineQuestionExternalIntegration o in lines) {
-				l = new AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract();
+		foreach(ExternalIntegrationEntities.LineQuestionExternalIntegration line in lines) {
+				lineContract = new AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCreateDataContract();
 		
 
 
 				// The enum is converted by name, not by numeric value: the member name from
 				// LineTypesEnum is parsed into LineTypesDataContract, so both enums must keep
 				// matching member names or Enum.Parse throws ArgumentException.
-				l.LineType = (LineTypesDataContract)System.Enum.Parse(typeof(LineTypesDataContract), System.Enum.GetName(typeof(ExternalIntegrationEntities.LineTypesEnum), o.LineType));
+				lineContract.LineType = (LineTypesDataContract)System.Enum.Parse(typeof(LineTypesDataContract), System.Enum.GetName(typeof(ExternalIntegrationEntities.LineTypesEnum), line.LineType));
 		
 
-				l.Reference = o.Reference;
+				lineContract.Reference = line.Reference;
 		
 
-				l.RequestInternalReference = o.RequestInternalReference;
+				lineContract.RequestInternalReference = line.RequestInternalReference;
 		
 
-				l.Unit = o.Unit;
+				lineContract.Unit = line.Unit;
 		
 
-				l.LeadTime = o.LeadTime;
+				lineContract.LeadTime = line.LeadTime;
 		
 
-				l.Quantity = o.Quantity;
+				lineContract.Quantity = line.Quantity;
 		
 
-				l.CeilingPrice = o.CeilingPrice;
+				lineContract.CeilingPrice = line.CeilingPrice;
 		
 
-				l.MinimumBid = o.MinimumBid;
+				lineContract.MinimumBid = line.MinimumBid;
 		
 
-				l.MinimumBidPerc = o.MinimumBidPerc;
+				lineContract.MinimumBidPerc = line.MinimumBidPerc;
 		
 
-				l.CostPrice = o.CostPrice;
+				lineContract.CostPrice = line.CostPrice;
 		
 
-				l.SalesPrice = o.SalesPrice;
+				lineContract.SalesPrice = line.SalesPrice;
 		
 
-				l.ReplyInternalReference = o.ReplyInternalReference;
+				lineContract.ReplyInternalReference = line.ReplyInternalReference;
 		
 
-				l.LineDiscountPercentage = o.LineDiscountPercentage;
+				lineContract.LineDiscountPercentage = line.LineDiscountPercentage;
 		
 
-				l.ReplyPrice = o.ReplyPrice;
+				lineContract.ReplyPrice = line.ReplyPrice;
 		
 
-				l.ReplyPriceTotal = o.ReplyPriceTotal;
+				lineContract.ReplyPriceTotal = line.ReplyPriceTotal;
 		
 
-				l.VAT = o.VAT;
+				lineContract.VAT = line.VAT;
 		
 
-				l.TotalPriceVAT = o.TotalPriceVAT;
+				lineContract.TotalPriceVAT = line.TotalPriceVAT;
 		
 
-				l.Description = o.Description;
+				lineContract.Description = line.Description;
 		
 
-				l.CeilingPriceTotal = o.CeilingPriceTotal;
+				lineContract.CeilingPriceTotal = line.CeilingPriceTotal;
 		
 
-				l.CostPriceTotal = o.CostPriceTotal;
+				lineContract.CostPriceTotal = line.CostPriceTotal;
 		
 
-				l.SalesPriceTotal = o.SalesPriceTotal;
+				lineContract.SalesPriceTotal = line.SalesPriceTotal;
 		
 
-				l.TotalLowestPrice = o.TotalLowestPrice;
+				lineContract.TotalLowestPrice = line.TotalLowestPrice;
 		
 
-				l.CategoryCode = o.CategoryCode;
+				lineContract.CategoryCode = line.CategoryCode;
 		
 				// Sub-lines are mapped only when present, so leaf lines keep Lines unset instead
 				// of an empty CUD list. Nested lines always go to NewEntities, because this path
 				// builds lines for creation.
-				if(!System.Collections.Generic.CollectionExtensions.IsNullOrEmpty(o.Lines)){
-					l.Lines = new AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCUDListDataContract();
-					l.Lines.NewEntities = AddLines(o.Lines);
+				if(!System.Collections.Generic.CollectionExtensions.IsNullOrEmpty(line.Lines)){
+					lineContract.Lines = new AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateCUDListDataContract();
+					lineContract.Lines.NewEntities = AddLines(line.Lines);
 				}
-				e.Add(l);
+				lineContracts.Add(lineContract);
 			}
-			return e;
+			return lineContracts;
 		}
 		private static AlneDex.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration TransformEnvelope(AlneDex.Services.Marketplace.Contracts.TenderingSupport.ConnectOfferEnvelopeExternalIntegrationUpdateDataContract env) {
 			AlneDex.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration e = new AlneDex.ExternalIntegration.Entities.Connect.OfferEnvelopeExternalIntegration();
@@ -118,8 +118,8 @@ namespace ExternalIntegration.ConnectModule.v1
 			// Only ExistingEntities are read; attachments in any other part of the CUD list are
 			// not carried over. A null Attachments leaves the entity's own list as constructed.
 			if(env.Attachments != null && env.Attachments.ExistingEntities.Count>0){
-				foreach(AlneDex.Services.Marketplace.Contracts.Tendering.DocumentSimpleExternalIntegrationConnectUpdateDataContract l in env.Attachments.ExistingEntities.Items) {
-					e.Attachments.Add(TransformDocumentSimple(l));
+				foreach(AlneDex.Services.Marketplace.Contracts.Tendering.DocumentSimpleExternalIntegrationConnectUpdateDataContract attachment in env.Attachments.ExistingEntities.Items) {
+					e.Attachments.Add(TransformDocumentSimple(attachment));
 				}
 			}
 			return e;
@@ -186,88 +186,88 @@ namespace ExternalIntegration.ConnectModule.v1
 		/// and chain the result.
 		/// </summary>
 		private static Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> GetAllLines(Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration> lines, Fenlalio.CommonLibrary.Collections.CustomList<AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateUpdateDataContract> oldLines) {
-			foreach(AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateUpdateDataContract l in oldLines) {
+			foreach(AlneDex.Services.Marketplace.Contracts.TenderingSupport.DataSheetLineToIntegrateUpdateDataContract oldLine in oldLines) {
 				AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration lineData = new AlneDex.ExternalIntegration.Entities.Connect.LineQuestionExternalIntegration();
 		
 
 
 				// Same by-name conversion as in AddLines; a LineType name missing from
 				// LineTypesEnum throws here and aborts the whole list.
-				lineData.LineType = (ExternalIntegrationEntities.LineTypesEnum)System.Enum.Parse(typeof(ExternalIntegrationEntities.LineTypesEnum), System.Enum.GetName(typeof(LineTypesDataContract), l.LineType));
+				lineData.LineType = (ExternalIntegrationEntities.LineTypesEnum)System.Enum.Parse(typeof(ExternalIntegrationEntities.LineTypesEnum), System.Enum.GetName(typeof(LineTypesDataContract), oldLine.LineType));
 		
 
-				lineData.RequestInternalReference = l.RequestInternalReference;
+				lineData.RequestInternalReference = oldLine.RequestInternalReference;
 		
 
-				lineData.Unit = l.Unit;
+				lineData.Unit = oldLine.Unit;
 		
 
-				lineData.LeadTime = l.LeadTime;
+				lineData.LeadTime = oldLine.LeadTime;
 		
 
-				lineData.Quantity = l.Quantity;
+				lineData.Quantity = oldLine.Quantity;
 		
 
-				lineData.CeilingPrice = l.CeilingPrice;
+				lineData.CeilingPrice = oldLine.CeilingPrice;
 		
 
-				lineData.MinimumBid = l.MinimumBid;
+				lineData.MinimumBid = oldLine.MinimumBid;
 		
 
-				lineData.MinimumBidPerc = l.MinimumBidPerc;
+				lineData.MinimumBidPerc = oldLine.MinimumBidPerc;
 		
 
-				lineData.CostPrice = l.CostPrice;
+				lineData.CostPrice = oldLine.CostPrice;
 		
 
-				lineData.SalesPrice = l.SalesPrice;
+				lineData.SalesPrice = oldLine.SalesPrice;
 		
 
-				lineData.ReplyInternalReference = l.ReplyInternalReference;
+				lineData.ReplyInternalReference = oldLine.ReplyInternalReference;
 		
 
-				lineData.Reference = l.Reference;
+				lineData.Reference = oldLine.Reference;
 		
 
-				lineData.LineDiscountPercentage = l.LineDiscountPercentage;
+				lineData.LineDiscountPercentage = oldLine.LineDiscountPercentage;
 		
 
-				lineData.ReplyPrice = l.ReplyPrice;
+				lineData.ReplyPrice = oldLine.ReplyPrice;
 		
 
-				lineData.ReplyPriceTotal = l.ReplyPriceTotal;
+				lineData.ReplyPriceTotal = oldLine.ReplyPriceTotal;
 		
 
-				lineData.VAT = l.VAT;
+				lineData.VAT = oldLine.VAT;
 		
 
-				lineData.TotalPriceVAT = l.TotalPriceVAT;
+				lineData.TotalPriceVAT = oldLine.TotalPriceVAT;
 		
 
-				lineData.Description = l.Description;
+				lineData.Description = oldLine.Description;
 		
 
-				lineData.CeilingPriceTotal = l.CeilingPriceTotal;
+				lineData.CeilingPriceTotal = oldLine.CeilingPriceTotal;
 		
 
-				lineData.CostPriceTotal = l.CostPriceTotal;
+				lineData.CostPriceTotal = oldLine.CostPriceTotal;
 		
 
-				lineData.SalesPriceTotal = l.SalesPriceTotal;
+				lineData.SalesPriceTotal = oldLine.SalesPriceTotal;
 		
 
-				lineData.TotalLowestPrice = l.TotalLowestPrice;
+				lineData.TotalLowestPrice = oldLine.TotalLowestPrice;
 		
 
-				lineData.CategoryCode = l.CategoryCode;
+				lineData.CategoryCode = oldLine.CategoryCode;
 		
 
 				lines.Add(lineData);
 				// Sub-lines are appended into lineData.Lines after lineData has already been added
-				// to the parent list, so the nested structure mirrors oldLines. l.Lines being
+				// to the parent list, so the nested structure mirrors oldLines. oldLine.Lines being
 				// non-null is the only check; its ExistingEntities is read without a null test.
-				if(l.Lines != null)
-					GetAllLines(lineData.Lines, l.Lines.ExistingEntities.Items);
+				if(oldLine.Lines != null)
+					GetAllLines(lineData.Lines, oldLine.Lines.ExistingEntities.Items);
 			}
 			return lines;
 		}

@@ -86,9 +86,9 @@ namespace ExternalIntegration.ConnectModule.v1
 						}
 						// Offers inside a negotiation round skip a null transform result;
 						// top-level offers are added without that check.
-						foreach (var offerTODO in item.Offers.ExistingEntities.Items)
+						foreach (var negotiationOfferContract in item.Offers.ExistingEntities.Items)
 						{
-							OfferExternalIntegration offer = TransformOffer(offerTODO);
+							OfferExternalIntegration offer = TransformOffer(negotiationOfferContract);
 							if (offer != null)
 							{
 								negotiationOffer.NegotiationOffers.Add(offer);

@@ -23,7 +23,7 @@ namespace ExternalIntegration.ConnectModule.v1
             List<ReplyAnalysisDataContract> replies, Dictionary<long, CompanyRefDataContract> companiesByInbox, List<DocumentDataContract> documents)
         {
             EntityList<OpeningPhaseExternalIntegration> result = new EntityList<OpeningPhaseExternalIntegration>();
-            List<OpeningPhaseExternalIntegration> temp = new List<OpeningPhaseExternalIntegration>();
+            List<OpeningPhaseExternalIntegration> visiblePhases = new List<OpeningPhaseExternalIntegration>();
 
                 foreach (var phase in phases.Where(o=>o.IsVisible == true))
                 {
@@ -187,12 +187,12 @@ namespace ExternalIntegration.ConnectModule.v1
                         }
                 }
 
-                temp.Add(p);
+                visiblePhases.Add(p);
             }
 
             // Phases are collected in a temporary list first so that they can be added in date
             // order; OrderBy keeps source order for equal dates.
-            result.AddRange(temp.OrderBy(p => p.EstimatedOpeningDate));
+            result.AddRange(visiblePhases.OrderBy(p => p.EstimatedOpeningDate));
             return result;
         }
     }

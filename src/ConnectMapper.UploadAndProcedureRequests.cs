@@ -42,7 +42,7 @@ namespace ExternalIntegration.ConnectModule.v1
         //<param Name="procedureRequests">Instance of the CustomListDataContract<ProcedureRequestConnectDataContract> class to transform</param>
         public static Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject> TransformGetProcedureRequest(Fenlalio.CommonLibrary.SOA.CustomListDataContract<AlneDex.Services.Marketplace.Contracts.Tendering.ProcedureRequestConnectDataContract> procedureRequests)
         {
-          Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject> EntityList = new Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject>();
+          Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject> procedureRequestList = new Fenlalio.CommonLibrary.Entities.EntityList<AlneDex.ExternalIntegration.Entities.Connect.ProcedureRequestExternalIntegrationObject>();
 
           // A null input yields null rather than an empty list, so callers must tell "no response"
           // apart from "no procedures".
@@ -92,9 +92,9 @@ namespace ExternalIntegration.ConnectModule.v1
             marketplaceItem.CompanyNIT = procedure.ConnectProcedure.CompanyNIT;
             marketplaceItem.CompanyName = procedure.ConnectProcedure.CompanyName;
             marketplaceItem.CompanyPCI = procedure.ConnectProcedure.CompanyPCI;
-            EntityList.Add(marketplaceItem);
+            procedureRequestList.Add(marketplaceItem);
           }
-          return EntityList;
+          return procedureRequestList;
         }
 
         //<summary>

@@ -949,7 +949,7 @@ namespace ExternalIntegration.ConnectModule.v1
                     
                     response.ProcedureRequestInfo.ProcedureRequestList = new EntityList<ProcedureRequestExternalIntegrationObject>();
                     
-                    var result2 = ConnectMapper.TransformGetProcedureRequest(procedureRequestResponse.ProcedureRequestInfo);
+                    var procedureRequests = ConnectMapper.TransformGetProcedureRequest(procedureRequestResponse.ProcedureRequestInfo);
                     
                     // For each returned procedure, the questionnaire is fetched with a separate
                     // service call and attached to the mapped entry that has the same ReqCode.
@@ -960,10 +960,10 @@ namespace ExternalIntegration.ConnectModule.v1
                     {
                         var questionnaire =  GetQuestionnaire(connectProcedure.ConnectProcedure.Id, connectProcedure.ConnectProcedure.CategoryTypeCode);
                         
-                        var newProcedureRequestExternalIntegrationObject = result2.FirstOrDefault(req => req.ReqCode == connectProcedure.ConnectProcedure.ReqCode);
+                        var newProcedureRequestExternalIntegrationObject = procedureRequests.FirstOrDefault(req => req.ReqCode == connectProcedure.ConnectProcedure.ReqCode);
                         newProcedureRequestExternalIntegrationObject.Questionnaire = ConnectMapper.TransformQuestionnaire(questionnaire);
                     }   
-                    response.ProcedureRequestInfo.ProcedureRequestList = result2;
+                    response.ProcedureRequestInfo.ProcedureRequestList = procedureRequests;
                 }
                 
                 response.ProcedureRequestInfo.ExecutionCode = executionCode;
@@ -1182,24 +1182,24 @@ namespace ExternalIntegration.ConnectModule.v1
 
             // Null entries are skipped. If several integrations share the id, only the first is
             // used.
-            var currentIfIntegration = sIIFIntegrationDataContracts
+            var currentSIIFIntegration = sIIFIntegrationDataContracts
                 .Where(x => x != null && x.Id == SIIFIntegrationId)
                 .FirstOrDefault();
 
-            if (currentIfIntegration != null &&
-                currentIfIntegration.Items != null &&
-                 currentIfIntegration.Items.ExistingEntities != null &&
-                    currentIfIntegration.Items.ExistingEntities.Items != null &&
-                    currentIfIntegration.Items.ExistingEntities.Items.Any()
+            if (currentSIIFIntegration != null &&
+                currentSIIFIntegration.Items != null &&
+                 currentSIIFIntegration.Items.ExistingEntities != null &&
+                    currentSIIFIntegration.Items.ExistingEntities.Items != null &&
+                    currentSIIFIntegration.Items.ExistingEntities.Items.Any()
                  )
             {
-                var itemsCDP = currentIfIntegration.Items.ExistingEntities.Items
+                var itemsCDP = currentSIIFIntegration.Items.ExistingEntities.Items
                     .Where(x => x != null && x.ItemType != null && x.ItemType == ItemTypeEnumDataContract.CDP).ToList();
 
 
                 // An item with a null ItemType fails the CDP filter above but passes this one,
                 // because null != CDP is true. Such items end up in SIIFItemsAVF.
-                var itemsAVF = currentIfIntegration.Items.ExistingEntities.Items
+                var itemsAVF = currentSIIFIntegration.Items.ExistingEntities.Items
                     .Where(x => x != null && x.ItemType != ItemTypeEnumDataContract.CDP).ToList();
 
                 var convertedCdpItems = ConnectMapper.TransformListOfSIIFIntegrationItemUpdateDataContract(itemsCDP, null);
@@ -1330,11 +1330,11 @@ namespace ExternalIntegration.ConnectModule.v1
             GetProcedureProfileInstanceByDossierUniqueIdentifierResponseMessage procedureProfileInstance;
             using (ProcedureProfileServiceClient procedureProfileServiceClient = new ProcedureProfileServiceClient())
             {
-                GetProcedureProfileInstanceByDossierUniqueIdentifierRequestMessage GetProcedureProfileInstanceByDossierUniqueIdentifierRequestMessage =
+                GetProcedureProfileInstanceByDossierUniqueIdentifierRequestMessage getProcedureProfileInstanceRequestMessage =
                     new GetProcedureProfileInstanceByDossierUniqueIdentifierRequestMessage(BusinessTransaction.CurrentContext);
 
-                GetProcedureProfileInstanceByDossierUniqueIdentifierRequestMessage.DossierUniqueIdentifier = buyerDossierUI;
-                procedureProfileInstance = procedureProfileServiceClient.GetProcedureProfileInstanceByDossierUniqueIdentifier(GetProcedureProfileInstanceByDossierUniqueIdentifierRequestMessage);
+                getProcedureProfileInstanceRequestMessage.DossierUniqueIdentifier = buyerDossierUI;
+                procedureProfileInstance = procedureProfileServiceClient.GetProcedureProfileInstanceByDossierUniqueIdentifier(getProcedureProfileInstanceRequestMessage);
             }
             
             // The company code comparison is exact and case-sensitive, unlike the PCI check below.
