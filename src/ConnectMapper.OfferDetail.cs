@@ -8,43 +8,43 @@ namespace ExternalIntegration.ConnectModule.v1
     public static partial class ConnectMapper
     {
         /// <summary>
-        /// Maps a marketplace bid contract to the integration entity. proc must not be null; null
+        /// Maps a marketplace bid contract to the integration entity. offerContract must not be null; null
         /// sub-collections leave Questionnaires unset and produce no envelopes or consortium
         /// companies.
         /// </summary>
-        public static OfferExternalIntegration TransformOfferDetail(ConnectOfferExternalIntegrationDataContract proc)
+        public static OfferExternalIntegration TransformOfferDetail(ConnectOfferExternalIntegrationDataContract offerContract)
         {
             OfferExternalIntegration offerExtInt = new OfferExternalIntegration();
-            offerExtInt.UniqueIdentifier = proc.UniqueIdentifier;
-            offerExtInt.Reference = proc.Reference;
-            offerExtInt.SubmitDate = proc.SubmitDate;
-            offerExtInt.IsOpen = proc.IsOpen;
-            offerExtInt.LegalName = proc.LegalName;
-            offerExtInt.PhaseLabel = proc.PhaseLabel;
-            offerExtInt.UniqueIdentifier = proc.UniqueIdentifier;
-            offerExtInt.CommercialName = proc.CommercialName;
-            offerExtInt.TotalValue = proc.TotalValueVAT;
-            offerExtInt.VAT = proc.VAT;
-            offerExtInt.Address = proc.Address;
+            offerExtInt.UniqueIdentifier = offerContract.UniqueIdentifier;
+            offerExtInt.Reference = offerContract.Reference;
+            offerExtInt.SubmitDate = offerContract.SubmitDate;
+            offerExtInt.IsOpen = offerContract.IsOpen;
+            offerExtInt.LegalName = offerContract.LegalName;
+            offerExtInt.PhaseLabel = offerContract.PhaseLabel;
+            offerExtInt.UniqueIdentifier = offerContract.UniqueIdentifier;
+            offerExtInt.CommercialName = offerContract.CommercialName;
+            offerExtInt.TotalValue = offerContract.TotalValueVAT;
+            offerExtInt.VAT = offerContract.VAT;
+            offerExtInt.Address = offerContract.Address;
 
-            if (proc.OfferType != null)
+            if (offerContract.OfferType != null)
             {
                 // Enum conversion goes by member name, not numeric value, so both enums must
                 // declare a member with the same name or Enum.Parse throws.
-                offerExtInt.OfferType = (OfferTypesEnum)System.Enum.Parse(typeof(OfferTypesEnum), System.Enum.GetName(typeof(OfferTypesDataContract), proc.OfferType.Value));
+                offerExtInt.OfferType = (OfferTypesEnum)System.Enum.Parse(typeof(OfferTypesEnum), System.Enum.GetName(typeof(OfferTypesDataContract), offerContract.OfferType.Value));
             }
 
-            offerExtInt.CounterProposal = proc.CounterProposal;
-            offerExtInt.ExternalProposal = proc.ExternalProposal;
+            offerExtInt.CounterProposal = offerContract.CounterProposal;
+            offerExtInt.ExternalProposal = offerContract.ExternalProposal;
 
             QuestionnaireExternalIntegration quesExtInt;
             QuestionExternalIntegration quesExt;
             EntityList<LineQuestionExternalIntegration> lstLineItems;
             // Questionnaires stays null, not an empty list, when there is nothing to copy.
-            if (proc.Questionnaires != null && proc.Questionnaires.ExistingEntities != null && !proc.Questionnaires.ExistingEntities.Items.IsNullOrEmpty())
+            if (offerContract.Questionnaires != null && offerContract.Questionnaires.ExistingEntities != null && !offerContract.Questionnaires.ExistingEntities.Items.IsNullOrEmpty())
             {
                 offerExtInt.Questionnaires = new EntityList<QuestionnaireExternalIntegration>();
-                foreach (DataSheetQuestionnaireToIntegrateUpdateDataContract itemQuestionnaire in proc.Questionnaires.ExistingEntities.Items)
+                foreach (DataSheetQuestionnaireToIntegrateUpdateDataContract itemQuestionnaire in offerContract.Questionnaires.ExistingEntities.Items)
                 {
                     quesExtInt = new QuestionnaireExternalIntegration();
                     quesExtInt.Questions = new EntityList<QuestionExternalIntegration>();
@@ -99,22 +99,22 @@ namespace ExternalIntegration.ConnectModule.v1
 
             // A container without ExistingEntities yields no envelopes. The loop adds to Envelopes,
             // which relies on the entity's constructor having created that list.
-            if (proc.Envelopes != null && proc.Envelopes.ExistingEntities != null && proc.Envelopes.ExistingEntities.Count > 0)
+            if (offerContract.Envelopes != null && offerContract.Envelopes.ExistingEntities != null && offerContract.Envelopes.ExistingEntities.Count > 0)
             {
-                foreach (ConnectOfferEnvelopeExternalIntegrationUpdateDataContract item in proc.Envelopes.ExistingEntities.Items)
+                foreach (ConnectOfferEnvelopeExternalIntegrationUpdateDataContract item in offerContract.Envelopes.ExistingEntities.Items)
                 {
                     offerExtInt.Envelopes.Add(TransformEnvelope(item));
                 }
 
             }
 
-            offerExtInt.ReplyAsCompaniesGroup = proc.ReplyAsCompaniesGroup;
+            offerExtInt.ReplyAsCompaniesGroup = offerContract.ReplyAsCompaniesGroup;
             // CompanyGroupForReply is always assigned, so callers see an empty list rather than
             // null when no consortium companies are sent.
             offerExtInt.CompanyGroupForReply = new EntityList<CompanyGroupDataExternalIntegration>();
-            if (proc.CompanyGroupForReply != null && proc.CompanyGroupForReply.ExistingEntities != null && proc.CompanyGroupForReply.ExistingEntities.Items != null)
+            if (offerContract.CompanyGroupForReply != null && offerContract.CompanyGroupForReply.ExistingEntities != null && offerContract.CompanyGroupForReply.ExistingEntities.Items != null)
             {
-                foreach (ConnectCompanyGroupDataUpdateDataContract item in proc.CompanyGroupForReply.ExistingEntities.Items)
+                foreach (ConnectCompanyGroupDataUpdateDataContract item in offerContract.CompanyGroupForReply.ExistingEntities.Items)
                 {
                     offerExtInt.CompanyGroupForReply.Add(TransformCompanyGroupForReply(item));
                 }

@@ -106,35 +106,35 @@ namespace ExternalIntegration.ConnectModule.v1
 		/// <summary>
 		/// Maps one offer; TotalValue takes the VAT-inclusive total.
 		/// </summary>
-		public static OfferExternalIntegration TransformOffer(ConnectOfferExternalIntegrationUpdateDataContract proc)
+		public static OfferExternalIntegration TransformOffer(ConnectOfferExternalIntegrationUpdateDataContract offerContract)
 		{
 			OfferExternalIntegration localOfferData = new OfferExternalIntegration();
-			localOfferData.Reference = proc.Reference;
-			localOfferData.SubmitDate = proc.SubmitDate;
-			localOfferData.LegalName = proc.LegalName;
-			localOfferData.UniqueIdentifier = proc.UniqueIdentifier;
-			localOfferData.IsOpen = proc.IsOpen;
-			localOfferData.CommercialName = proc.CommercialName;
-			localOfferData.TotalValue = proc.TotalValueVAT;
-			localOfferData.VAT = proc.VAT;
-			localOfferData.Address = proc.Address;
-			if (proc.OfferType.HasValue)
+			localOfferData.Reference = offerContract.Reference;
+			localOfferData.SubmitDate = offerContract.SubmitDate;
+			localOfferData.LegalName = offerContract.LegalName;
+			localOfferData.UniqueIdentifier = offerContract.UniqueIdentifier;
+			localOfferData.IsOpen = offerContract.IsOpen;
+			localOfferData.CommercialName = offerContract.CommercialName;
+			localOfferData.TotalValue = offerContract.TotalValueVAT;
+			localOfferData.VAT = offerContract.VAT;
+			localOfferData.Address = offerContract.Address;
+			if (offerContract.OfferType.HasValue)
 			{
 				// Converts by member name, not numeric value: the contract value's name is looked
 				// up and parsed as an OfferTypesEnum name, so both enums must keep matching names.
 				// A value with no name gives a null name and Enum.Parse throws. When OfferType has
 				// no value the target keeps its default.
-				localOfferData.OfferType = (OfferTypesEnum)Enum.Parse(typeof(OfferTypesEnum), Enum.GetName(typeof(OfferTypesDataContract), proc.OfferType.Value));
+				localOfferData.OfferType = (OfferTypesEnum)Enum.Parse(typeof(OfferTypesEnum), Enum.GetName(typeof(OfferTypesDataContract), offerContract.OfferType.Value));
 			}
-			localOfferData.CounterProposal = proc.CounterProposal;
-			localOfferData.ExternalProposal = proc.ExternalProposal;
-			localOfferData.ReplyAsCompaniesGroup = proc.ReplyAsCompaniesGroup;
+			localOfferData.CounterProposal = offerContract.CounterProposal;
+			localOfferData.ExternalProposal = offerContract.ExternalProposal;
+			localOfferData.ReplyAsCompaniesGroup = offerContract.ReplyAsCompaniesGroup;
 			// The group list is always created, even when the source has no groups, so callers get
 			// an empty list rather than null.
 			localOfferData.CompanyGroupForReply = new Fenlalio.CommonLibrary.Entities.EntityList<CompanyGroupDataExternalIntegration>();
-			if (proc.CompanyGroupForReply != null && proc.CompanyGroupForReply.ExistingEntities != null && proc.CompanyGroupForReply.ExistingEntities.Items != null)
+			if (offerContract.CompanyGroupForReply != null && offerContract.CompanyGroupForReply.ExistingEntities != null && offerContract.CompanyGroupForReply.ExistingEntities.Items != null)
 			{
-				foreach (var companyGroup in proc.CompanyGroupForReply.ExistingEntities.Items)
+				foreach (var companyGroup in offerContract.CompanyGroupForReply.ExistingEntities.Items)
 				{
 					localOfferData.CompanyGroupForReply.Add(TransformCompanyGroupForReply(companyGroup));
 				}

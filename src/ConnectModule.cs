@@ -514,34 +514,34 @@ namespace ExternalIntegration.ConnectModule.v1
             {
                 var requestConnect = ConnectMapper.MapGetOfferDetail(request);
 
-                var getOffersResponse = tenderingServiceClient.GetOfferDetailForExternalIntegration(requestConnect);
+                var getOfferDetailResponse = tenderingServiceClient.GetOfferDetailForExternalIntegration(requestConnect);
 
-                if (getOffersResponse != null && getOffersResponse.Success)
+                if (getOfferDetailResponse != null && getOfferDetailResponse.Success)
                 {
                     // A successful reply with no offer yields Success true and an empty
                     // OfferDetail.
-                    if (getOffersResponse.Offer != null)
+                    if (getOfferDetailResponse.Offer != null)
                     {
-                        var offerResponse = ConnectMapper.TransformOfferDetail(getOffersResponse.Offer);
+                        var offerResponse = ConnectMapper.TransformOfferDetail(getOfferDetailResponse.Offer);
                         response.OfferDetail = offerResponse;
                     }
                 }
                 else
                 {
                     result.Success = false;
-                    result.StackTrace = getOffersResponse.StackTrace;
+                    result.StackTrace = getOfferDetailResponse.StackTrace;
                     result.ErrorMessagesConnect = new ErrorResult();
-                    if (getOffersResponse.ErrorCode != null)
+                    if (getOfferDetailResponse.ErrorCode != null)
                     {
-                        result.ErrorMessagesConnect.ErrorType = (ExternalIntegrationErrorCodes)Enum.Parse(typeof(ExternalIntegrationErrorCodes), Enum.GetName(typeof(ExternalIntegrationErrorCodesDataContract), getOffersResponse.ErrorCode.Value));
+                        result.ErrorMessagesConnect.ErrorType = (ExternalIntegrationErrorCodes)Enum.Parse(typeof(ExternalIntegrationErrorCodes), Enum.GetName(typeof(ExternalIntegrationErrorCodesDataContract), getOfferDetailResponse.ErrorCode.Value));
                     }
-                    if (getOffersResponse.ErrorMessages != null && !getOffersResponse.ErrorMessages.Items.IsNullOrEmpty())
+                    if (getOfferDetailResponse.ErrorMessages != null && !getOfferDetailResponse.ErrorMessages.Items.IsNullOrEmpty())
                     {
-                        result.ErrorMessagesConnect.ErrorMessages = getOffersResponse.ErrorMessages.Items.ToList();
+                        result.ErrorMessagesConnect.ErrorMessages = getOfferDetailResponse.ErrorMessages.Items.ToList();
                     }
-                    if (getOffersResponse.ErrorMessagesAdditional != null && !getOffersResponse.ErrorMessagesAdditional.Items.IsNullOrEmpty())
+                    if (getOfferDetailResponse.ErrorMessagesAdditional != null && !getOfferDetailResponse.ErrorMessagesAdditional.Items.IsNullOrEmpty())
                     {
-                        result.ErrorMessagesConnect.AdditionalErrorMessages = getOffersResponse.ErrorMessagesAdditional.Items.ToList();
+                        result.ErrorMessagesConnect.AdditionalErrorMessages = getOfferDetailResponse.ErrorMessagesAdditional.Items.ToList();
                     }
                 }
                 result.ResponseConnect = response;
