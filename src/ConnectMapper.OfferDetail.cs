@@ -21,7 +21,6 @@ namespace ExternalIntegration.ConnectModule.v1
             offerExtInt.IsOpen = offerContract.IsOpen;
             offerExtInt.LegalName = offerContract.LegalName;
             offerExtInt.PhaseLabel = offerContract.PhaseLabel;
-            offerExtInt.UniqueIdentifier = offerContract.UniqueIdentifier;
             offerExtInt.CommercialName = offerContract.CommercialName;
             offerExtInt.TotalValue = offerContract.TotalValueVAT;
             offerExtInt.VAT = offerContract.VAT;

@@ -269,57 +269,55 @@ namespace ExternalIntegration.ConnectModule.v1
 				// or false, every seriousness, compliance and civil-liability field stays at its
 				// default on the target, even if the source holds values.
 				if (connectModel.FinancialSettings.DefineWarranties.HasValue && connectModel.FinancialSettings.DefineWarranties.Value) {
-					if (connectModel.FinancialSettings.DefineWarranties.Value) {
-						connectModel.FinancialSettings.SeriousnessOfTheOffer = item.FinancialSettings.SeriousnessOfTheOffer;
-						connectModel.FinancialSettings.SeriousnessPercentageValueOfTheContractCheck = item.FinancialSettings.SeriousnessPercentageValueOfTheContractCheck;
-						connectModel.FinancialSettings.SeriousnessPercentageValueOfTheContract = item.FinancialSettings.SeriousnessPercentageValueOfTheContract;
+					connectModel.FinancialSettings.SeriousnessOfTheOffer = item.FinancialSettings.SeriousnessOfTheOffer;
+					connectModel.FinancialSettings.SeriousnessPercentageValueOfTheContractCheck = item.FinancialSettings.SeriousnessPercentageValueOfTheContractCheck;
+					connectModel.FinancialSettings.SeriousnessPercentageValueOfTheContract = item.FinancialSettings.SeriousnessPercentageValueOfTheContract;
 
-						connectModel.FinancialSettings.Compliance = item.FinancialSettings.Compliance;
-						connectModel.FinancialSettings.ComplianceInvestmentAdvancePayment = item.FinancialSettings.ComplianceInvestmentAdvancePayment;
-						connectModel.FinancialSettings.ComplianceInvestmentPercentage = item.FinancialSettings.ComplianceInvestmentPercentage;
-						connectModel.FinancialSettings.ComplianceInvestmentStartDate = item.FinancialSettings.ComplianceInvestmentStartDate;
-						connectModel.FinancialSettings.ComplianceInvestmentEndDate = item.FinancialSettings.ComplianceInvestmentEndDate;
+					connectModel.FinancialSettings.Compliance = item.FinancialSettings.Compliance;
+					connectModel.FinancialSettings.ComplianceInvestmentAdvancePayment = item.FinancialSettings.ComplianceInvestmentAdvancePayment;
+					connectModel.FinancialSettings.ComplianceInvestmentPercentage = item.FinancialSettings.ComplianceInvestmentPercentage;
+					connectModel.FinancialSettings.ComplianceInvestmentStartDate = item.FinancialSettings.ComplianceInvestmentStartDate;
+					connectModel.FinancialSettings.ComplianceInvestmentEndDate = item.FinancialSettings.ComplianceInvestmentEndDate;
 
-						connectModel.FinancialSettings.ComplianceRepaymentOfAdvancePayment = item.FinancialSettings.ComplianceRepaymentOfAdvancePayment;
-						connectModel.FinancialSettings.ComplianceRepaymentOfAdvancePaymentPercentage = item.FinancialSettings.ComplianceRepaymentOfAdvancePaymentPercentage;
-						connectModel.FinancialSettings.ComplianceRepaymentOfAdvancePaymentStartDate = item.FinancialSettings.ComplianceRepaymentOfAdvancePaymentStartDate;
-						connectModel.FinancialSettings.ComplianceRepaymentOfAdvancePaymentEndDate = item.FinancialSettings.ComplianceRepaymentOfAdvancePaymentEndDate;
+					connectModel.FinancialSettings.ComplianceRepaymentOfAdvancePayment = item.FinancialSettings.ComplianceRepaymentOfAdvancePayment;
+					connectModel.FinancialSettings.ComplianceRepaymentOfAdvancePaymentPercentage = item.FinancialSettings.ComplianceRepaymentOfAdvancePaymentPercentage;
+					connectModel.FinancialSettings.ComplianceRepaymentOfAdvancePaymentStartDate = item.FinancialSettings.ComplianceRepaymentOfAdvancePaymentStartDate;
+					connectModel.FinancialSettings.ComplianceRepaymentOfAdvancePaymentEndDate = item.FinancialSettings.ComplianceRepaymentOfAdvancePaymentEndDate;
 
-						connectModel.FinancialSettings.ComplianceContract = item.FinancialSettings.ComplianceContract;
-						connectModel.FinancialSettings.ComplianceContractPercentage = item.FinancialSettings.ComplianceContractPercentage;
-						connectModel.FinancialSettings.ComplianceContractStartDate = item.FinancialSettings.ComplianceContractStartDate;
-						connectModel.FinancialSettings.ComplianceContractEndDate = item.FinancialSettings.ComplianceContractEndDate;
+					connectModel.FinancialSettings.ComplianceContract = item.FinancialSettings.ComplianceContract;
+					connectModel.FinancialSettings.ComplianceContractPercentage = item.FinancialSettings.ComplianceContractPercentage;
+					connectModel.FinancialSettings.ComplianceContractStartDate = item.FinancialSettings.ComplianceContractStartDate;
+					connectModel.FinancialSettings.ComplianceContractEndDate = item.FinancialSettings.ComplianceContractEndDate;
 
-						connectModel.FinancialSettings.ComplianceWagesPayment = item.FinancialSettings.ComplianceWagesPayment;
-						connectModel.FinancialSettings.ComplianceWagesPaymentPercentage = item.FinancialSettings.ComplianceWagesPaymentPercentage;
-						connectModel.FinancialSettings.ComplianceWagesPaymentStartDate = item.FinancialSettings.ComplianceWagesPaymentStartDate;
-						connectModel.FinancialSettings.ComplianceWagesPaymentEndDate = item.FinancialSettings.ComplianceWagesPaymentEndDate;
+					connectModel.FinancialSettings.ComplianceWagesPayment = item.FinancialSettings.ComplianceWagesPayment;
+					connectModel.FinancialSettings.ComplianceWagesPaymentPercentage = item.FinancialSettings.ComplianceWagesPaymentPercentage;
+					connectModel.FinancialSettings.ComplianceWagesPaymentStartDate = item.FinancialSettings.ComplianceWagesPaymentStartDate;
+					connectModel.FinancialSettings.ComplianceWagesPaymentEndDate = item.FinancialSettings.ComplianceWagesPaymentEndDate;
 
-						connectModel.FinancialSettings.ComplianceStabilityAndQualityOfWorks = item.FinancialSettings.ComplianceStabilityAndQualityOfWorks;
-						connectModel.FinancialSettings.ComplianceStabilityAndQualityOfWorksPercentage = item.FinancialSettings.ComplianceStabilityAndQualityOfWorksPercentage;
-						connectModel.FinancialSettings.ComplianceStabilityAndQualityOfWorksStartDate = item.FinancialSettings.ComplianceStabilityAndQualityOfWorksStartDate;
-						connectModel.FinancialSettings.ComplianceStabilityAndQualityOfWorksEndDate = item.FinancialSettings.ComplianceStabilityAndQualityOfWorksEndDate;
+					connectModel.FinancialSettings.ComplianceStabilityAndQualityOfWorks = item.FinancialSettings.ComplianceStabilityAndQualityOfWorks;
+					connectModel.FinancialSettings.ComplianceStabilityAndQualityOfWorksPercentage = item.FinancialSettings.ComplianceStabilityAndQualityOfWorksPercentage;
+					connectModel.FinancialSettings.ComplianceStabilityAndQualityOfWorksStartDate = item.FinancialSettings.ComplianceStabilityAndQualityOfWorksStartDate;
+					connectModel.FinancialSettings.ComplianceStabilityAndQualityOfWorksEndDate = item.FinancialSettings.ComplianceStabilityAndQualityOfWorksEndDate;
 
-						connectModel.FinancialSettings.ComplianceQualityOfService = item.FinancialSettings.ComplianceQualityOfService;
-						connectModel.FinancialSettings.ComplianceQualityOfServicePercentage = item.FinancialSettings.ComplianceQualityOfServicePercentage;
-						connectModel.FinancialSettings.ComplianceQualityOfServiceStartDate = item.FinancialSettings.ComplianceQualityOfServiceStartDate;
-						connectModel.FinancialSettings.ComplianceQualityOfServiceEndDate = item.FinancialSettings.ComplianceQualityOfServiceEndDate;
+					connectModel.FinancialSettings.ComplianceQualityOfService = item.FinancialSettings.ComplianceQualityOfService;
+					connectModel.FinancialSettings.ComplianceQualityOfServicePercentage = item.FinancialSettings.ComplianceQualityOfServicePercentage;
+					connectModel.FinancialSettings.ComplianceQualityOfServiceStartDate = item.FinancialSettings.ComplianceQualityOfServiceStartDate;
+					connectModel.FinancialSettings.ComplianceQualityOfServiceEndDate = item.FinancialSettings.ComplianceQualityOfServiceEndDate;
 
-						connectModel.FinancialSettings.ComplianceQualityAndProperWorking = item.FinancialSettings.ComplianceQualityAndProperWorking;
-						connectModel.FinancialSettings.ComplianceQualityAndProperWorkingPercentage = item.FinancialSettings.ComplianceQualityAndProperWorkingPercentage;
-						connectModel.FinancialSettings.ComplianceQualityAndProperWorkingStartDate = item.FinancialSettings.ComplianceQualityAndProperWorkingStartDate;
-						connectModel.FinancialSettings.ComplianceQualityAndProperWorkingEndDate = item.FinancialSettings.ComplianceQualityAndProperWorkingEndDate;
+					connectModel.FinancialSettings.ComplianceQualityAndProperWorking = item.FinancialSettings.ComplianceQualityAndProperWorking;
+					connectModel.FinancialSettings.ComplianceQualityAndProperWorkingPercentage = item.FinancialSettings.ComplianceQualityAndProperWorkingPercentage;
+					connectModel.FinancialSettings.ComplianceQualityAndProperWorkingStartDate = item.FinancialSettings.ComplianceQualityAndProperWorkingStartDate;
+					connectModel.FinancialSettings.ComplianceQualityAndProperWorkingEndDate = item.FinancialSettings.ComplianceQualityAndProperWorkingEndDate;
 
-						connectModel.FinancialSettings.ComplianceOther = item.FinancialSettings.ComplianceOther;
-						connectModel.FinancialSettings.ComplianceOtherPercentage = item.FinancialSettings.ComplianceOtherPercentage;
-						connectModel.FinancialSettings.ComplianceOtherStartDate = item.FinancialSettings.ComplianceOtherStartDate;
-						connectModel.FinancialSettings.ComplianceOtherEndDate = item.FinancialSettings.ComplianceOtherEndDate;
-						connectModel.FinancialSettings.ComplianceOtherDescription = item.FinancialSettings.ComplianceOtherDescription;
+					connectModel.FinancialSettings.ComplianceOther = item.FinancialSettings.ComplianceOther;
+					connectModel.FinancialSettings.ComplianceOtherPercentage = item.FinancialSettings.ComplianceOtherPercentage;
+					connectModel.FinancialSettings.ComplianceOtherStartDate = item.FinancialSettings.ComplianceOtherStartDate;
+					connectModel.FinancialSettings.ComplianceOtherEndDate = item.FinancialSettings.ComplianceOtherEndDate;
+					connectModel.FinancialSettings.ComplianceOtherDescription = item.FinancialSettings.ComplianceOtherDescription;
 
-						connectModel.FinancialSettings.ExtraContractualCivilLiability = item.FinancialSettings.ExtraContractualCivilLiability;
-						connectModel.FinancialSettings.ExtraContractualCivilLiabilityWarrantyValueCheck = item.FinancialSettings.ExtraContractualCivilLiabilityWarrantyValueCheck;
-						connectModel.FinancialSettings.ExtraContractualCivilLiabilityWarrantyValue = item.FinancialSettings.ExtraContractualCivilLiabilityWarrantyValue;
-					}
+					connectModel.FinancialSettings.ExtraContractualCivilLiability = item.FinancialSettings.ExtraContractualCivilLiability;
+					connectModel.FinancialSettings.ExtraContractualCivilLiabilityWarrantyValueCheck = item.FinancialSettings.ExtraContractualCivilLiabilityWarrantyValueCheck;
+					connectModel.FinancialSettings.ExtraContractualCivilLiabilityWarrantyValue = item.FinancialSettings.ExtraContractualCivilLiabilityWarrantyValue;
 				}
 
 				connectModel.ContractCommentsGroupOfCompanies = item.ContractCommentsGroupOfCompanies;
